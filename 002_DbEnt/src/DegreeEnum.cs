@@ -1,0 +1,9 @@
+namespace DbEnt
+{
+	public enum DegreeEnum
+	{
+		common = 1,
+		skilled = 2,
+		perfect = 3,
+	}
+}

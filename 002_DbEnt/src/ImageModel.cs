@@ -1,0 +1,15 @@
+using System.Web;
+using MyCmn;
+using MyJson;
+using MyOql;
+
+namespace DbEnt
+{
+    /// <summary>
+    /// 通用的图片基类
+    /// </summary>
+    public class ImageModel : IdNameModel
+    {
+        public string Url { get; set; }
+    }
+}

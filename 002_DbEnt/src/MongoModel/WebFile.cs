@@ -1,0 +1,37 @@
+using MongoDB.Bson;
+using MongoDB.Bson.Serialization.Attributes;
+using System;
+
+namespace DbEnt.MongoModel
+{
+    /// <summary>
+    /// Web文件存储中的文件
+    /// </summary>
+    public class WebFile : WebFileBase
+    {
+        ObjectId _Id;
+
+        [BsonId]
+        public ObjectId Id
+        {
+            get { return _Id; }
+            private set { _Id = value; }
+        }
+        string _Size;
+
+        public string Size
+        {
+            get { return _Size; }
+            private set { _Size = value; }
+        }
+
+        public WebFile(ObjectId id, string name, WebDirectory parent, string size)
+        {
+            this.Id = id;
+            this.Name = name;
+            this.Parent = parent;
+            this.ModifyAt = DateTime.Now;
+            this.Size = size;
+        }
+    }
+}

@@ -1,0 +1,515 @@
+using DbEnt;
+using MongoDB.Bson;
+using MongoDB.Driver;
+using MyCmn;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
+using MimeVio.Model;
+
+namespace ExecApp
+{
+    public class CopyMongoHandler : ICommandHandler
+    {
+        int getCount = 0;
+
+        int procCount = 0;
+        int insertedCount = 0;
+        int errCount = 0;
+
+        /// <summary>
+        /// 读取到的信息
+        /// </summary>
+        volatile Queue<JobSeekerInfo> ReadData = new Queue<JobSeekerInfo>();
+        /// <summary>
+        /// 已经转换的数据
+        /// </summary>
+        Queue<ResumeModel> ConvertedData = new Queue<ResumeModel>();
+
+        public class mor_old
+        {
+            public static CopyMongoHandler Handler { get; set; }
+
+            public static IMongoCollection<JobSeekerInfo> jianli { get { return mor.Get<JobSeekerInfo>("jianli"); } }
+        }
+
+        public CopyMongoHandler(CmdArgs arg)
+        {
+            arg.ToModel<CopyMongoHandler>(this);
+        }
+
+        public string Do()
+        {
+            Log.To("Info", "从 jianli 到 ptr 库，开始！", "", "", new decimal(0));
+            System.Threading.ThreadPool.SetMaxThreads(128, 32);
+            System.Threading.ThreadPool.SetMinThreads(64, 16);
+            long count = mor_Helper.CountAsync(mor_old.jianli).GetAwaiter().GetResult();
+            Log.To("Info", "总共：" + count, "", "", new decimal(0));
+
+
+            int prevProcCount = 0;
+            int prevInsertCount = 0;
+            new Action(delegate
+            {
+                while (true)
+                {
+                    Console.Title = "读取：" + getCount + ",处理：" + procCount + ",入库：" + insertedCount
+                         + ",ReadData:" + ReadData.Count
+                        + ",ConvertData:" + ConvertedData.Count + ",转速：" + (procCount - prevProcCount)
+                        + ",入库速:" + (insertedCount - prevInsertCount)
+                        + ",Runing:" + Process.GetCurrentProcess().Threads.Count;
+                    prevProcCount = procCount;
+                    prevInsertCount = insertedCount;
+                    System.Threading.Thread.Sleep(1000);
+                }
+            }).BeginInvoke(null, null);
+
+            var filter = Builders<JobSeekerInfo>.Filter.Empty;
+            {
+
+                new Action(delegate
+                {
+                    while (true)
+                    {
+                        if (getCount >= count) break;
+                        try
+                        {
+                            mor_old.jianli.Find(filter).Skip((int)getCount).ForEachAsync(info =>
+                            {
+                                if (info == null)
+                                {
+                                    MyConsole.WriteLine("查到空实体", ConsoleColor.Yellow);
+                                    getCount++;
+                                    errCount++;
+                                    return;
+                                }
+                                lock (MyObject.GetLockObject("ReadData"))
+                                {
+                                    ReadData.Enqueue(info);
+                                    getCount++;
+                                }
+                            }).GetAwaiter().GetResult();
+                        }
+                        catch
+                        {
+                            Log.To("Error", "读取时跳过了一条数据：" + getCount, "", "", new decimal(0));
+                            getCount++;
+                            Thread.Sleep(1000);
+                        }
+                    }
+                }).BeginInvoke(null, null);
+            }
+
+            Thread.Sleep(5000);
+
+            {
+                new Action(delegate
+                {
+                    while (true)
+                    {
+                        List<ResumeModel> resumes = new List<ResumeModel>();
+                        lock (MyObject.GetLockObject("ConvertedData"))
+                        {
+                            if (ConvertedData.Count == 0)
+                            {
+                                Thread.Sleep(100);
+                                continue;
+                            }
+                            int num = Math.Min(ConvertedData.Count, 1000);
+                            for (int i = 0; i < num; i++)
+                            {
+                                ResumeModel o = null;
+                                o = ConvertedData.Dequeue();
+                                if (o == null)
+                                {
+                                    if (ConvertedData.Count > 0) MyConsole.Write("$", ConsoleColor.Green);
+                                }
+                                else resumes.Add(o);
+                            }
+                        }
+                        if (resumes.Any() == false) continue;
+                        ToMongo(resumes);
+                        if (ConvertedData.Count < 1000)
+                        {
+                            Thread.Sleep(1000);
+                        }
+                    }
+                }).BeginInvoke(null, null);
+            }
+
+            while (true)
+            {
+                if (ReadData.Count < 100) Thread.Sleep(1000);
+                if (ConvertedData.Count > 90000) { Thread.Sleep(50); continue; }//防止队列数据过多，导致内存不足，而死机
+                JobSeekerInfo info = null;
+                lock (MyObject.GetLockObject("ReadData"))
+                {
+                    if (ReadData.Count == 0)
+                    {
+                        Thread.Sleep(100);
+                        continue;
+                    }
+                    info = ReadData.Dequeue();
+                }
+                if (info == null)
+                {
+                    if (ReadData.Count > 0) MyConsole.Write(">", ConsoleColor.Green);
+                }
+                else
+                {
+                    ThreadPool.QueueUserWorkItem(o =>
+                    {
+                        JobSeekerInfo sqlJianli = (JobSeekerInfo)o;
+                        ResumeModel resume = ToResumeModel(sqlJianli);
+                        if (resume == null)
+                        {
+                            MyConsole.WriteLine("转换失败:" + sqlJianli.Id + "," + sqlJianli.Name.AsString(""), ConsoleColor.Gray);
+                            return;
+                        }
+                        lock (MyObject.GetLockObject("ConvertedData")) { ConvertedData.Enqueue(resume); }
+                    }, info);
+                }
+            }
+        }
+
+        void NM()
+        {
+        }
+
+        private void ToMongo(List<ResumeModel> resumes)
+        {
+            if (resumes.Any() == false) return;
+            try
+            {
+                mor_Helper.InsertMany(mor.Resume, resumes);
+            }
+            catch (Exception e)
+            {
+                errCount++;
+                try
+                {
+                    Log.To("Data", resumes.Select(o => o.Id.AsString("")).Join(","), "", "", new decimal(0));
+                    Log.To("Error", resumes.Select(o => o.Id.AsString("")).Join(",") + "," + e.Message + "\n" + e.StackTrace, "", "", new decimal(0));
+                }
+                catch (Exception e2) { MyCmn.MyConsole.WriteLine(e.Message, ConsoleColor.Red); MyCmn.MyConsole.Debugger(e2.Message); }
+            }
+            insertedCount += resumes.Count;
+        }
+
+        private ResumeModel ToResumeModel(JobSeekerInfo o)
+        {
+            ResumeModel ret = new ResumeModel();
+            ret.Id = ObjectId.GenerateNewId();
+            ret.ResumeName = o.Name;
+            ret.CheckCode = o.CheckCode;
+            ret.CreateAt = o.CreateTime.Iif(t => t.HasValue() == false, DateTime.Now);
+            ret.TxtContent = new Regex("\\s+", RegexOptions.Compiled).Replace(o.JianLiContentTXT, " ");
+
+            SetPersonInfo(ret, o);
+            SetIntention(ret, o);
+            SetEducation(ret, o);
+            SetExperience(ret, o);
+            SetProject(ret, o);
+            SetTrain(ret, o);
+            SetLanguage(ret, o);
+            SetCertificate(ret, o);
+            SetProfessionalSkill(ret, o);
+            SetAdditionalInfo(ret, o);
+            SetPractice(ret, o);
+            procCount++;
+            return ret;
+        }
+
+        private void SetPractice(ResumeModel ret, JobSeekerInfo info)
+        {
+            if (ret.Practice == null) ret.Practice = new List<ResumeBaseModel.PracticeModel>();
+            if (info.SchoolPracticeInfos.HasData() == false) return;
+            foreach (var item in info.SchoolPracticeInfos)
+            {
+                var o = new ResumeBaseModel.PracticeModel();
+                o.Name = item.PracticeName;
+                o.Remark = item.PracticeDescription;
+                o.StartAt = item.SchoolStartYM.AsDateTime();
+                o.EndAt = item.SchoolEndYM.AsDateTime();
+                ret.Practice.Add(o);
+            }
+        }
+
+        private void SetAdditionalInfo(ResumeModel ret, JobSeekerInfo info)
+        {
+            if (ret.AdditionalInfo == null) ret.AdditionalInfo = new List<ResumeBaseModel.AdditionalInfoModel>();
+            if (info.OtherExperienceInfos.HasData() == false) return;
+            foreach (var item in info.OtherExperienceInfos)
+            {
+                var o = new ResumeBaseModel.AdditionalInfoModel();
+                o.Subject = item.OtherTitle;
+                o.Content = item.OtherDescription;
+                ret.AdditionalInfo.Add(o);
+            }
+        }
+
+        private void SetProfessionalSkill(ResumeModel ret, JobSeekerInfo info)
+        {
+            if (ret.ProfessionalSkill == null) ret.ProfessionalSkill = new List<ResumeBaseModel.ProfessionalSkillModel>();
+            if (info.ProfessionalSkills.HasData() == false) return;
+            foreach (var item in info.ProfessionalSkills)
+            {
+                var o = new ResumeBaseModel.ProfessionalSkillModel();
+                o.Name = item.SkillName;
+                var str = item.SkillTime.AsString("");
+                int month = 0;
+                if (str.Contains("月")) month = str.TakeOutInt();
+                else if (str.Contains("年")) month = (str.TakeOutDouble(0) * 12).AsInt();
+                o.UseTime = month;
+                str = item.SkillLevel.AsString("");
+                MasterDegreeEnum level = MasterDegreeEnum.了解;
+                if (str == "一般") level = MasterDegreeEnum.一般;
+                if (str == "良好") level = MasterDegreeEnum.良好;
+                if (str == "熟练") level = MasterDegreeEnum.熟练;
+                if (str == "精通") level = MasterDegreeEnum.精通;
+                o.Degree = level;
+                ret.ProfessionalSkill.Add(o);
+            }
+        }
+
+        private void SetCertificate(ResumeModel ret, JobSeekerInfo info)
+        {
+            if (ret.Certificate == null) ret.Certificate = new List<ResumeBaseModel.CertificateModel>();
+            if (info.CertificateInfos.HasData() == false) return;
+            foreach (var item in info.CertificateInfos)
+            {
+                var o = new ResumeBaseModel.CertificateModel();
+                o.Name = item.CertificateName;
+                o.GetAt = item.CertificateYM.AsDateTime();
+                o.Remark = item.CertificateDesc;
+                ret.Certificate.Add(o);
+            }
+        }
+
+        private void SetLanguage(ResumeModel ret, JobSeekerInfo info)
+        {
+            if (ret.Language == null) ret.Language = new List<ResumeBaseModel.LanguageModel>();
+            if (info.LanguageInfos.HasData() == false) return;
+            foreach (var item in info.LanguageInfos)
+            {
+                var o = new ResumeBaseModel.LanguageModel();
+                var str = item.LanguageClassify.AsString("");
+                var lanType = LanguageTypeEnum.未知;
+                if (str == "英语") lanType = LanguageTypeEnum.英语;
+                if (str == "日语") lanType = LanguageTypeEnum.日语;
+                if (str == "俄语") lanType = LanguageTypeEnum.俄语;
+                if (str == "阿拉伯语") lanType = LanguageTypeEnum.阿拉伯语;
+                if (str == "德语") lanType = LanguageTypeEnum.德语;
+                if (str == "西班牙语") lanType = LanguageTypeEnum.西班牙语;
+                if (str == "葡萄牙语") lanType = LanguageTypeEnum.葡萄牙语;
+                if (str == "意大利语") lanType = LanguageTypeEnum.意大利语;
+                if (str == "韩语/朝鲜语") lanType = LanguageTypeEnum.韩语;
+                if (str == "普通话") lanType = LanguageTypeEnum.普通话;
+                if (str == "粤语") lanType = LanguageTypeEnum.粤语;
+                if (str == "闽南语") lanType = LanguageTypeEnum.闽南语;
+                if (str == "上海话") lanType = LanguageTypeEnum.上海话;
+                if (str == "其它") lanType = LanguageTypeEnum.其它;
+                o.LanguageType = lanType;
+                str = item.LanguageDescription.AsString("");
+                MasterDegreeEnum level = MasterDegreeEnum.了解;
+                if (str == "一般") level = MasterDegreeEnum.一般;
+                if (str == "良好") level = MasterDegreeEnum.良好;
+                if (str == "熟练") level = MasterDegreeEnum.熟练;
+                if (str == "精通") level = MasterDegreeEnum.精通;
+                o.Degree = level;
+
+                str = item.ReadwriteDescription.AsString("");
+                level = MasterDegreeEnum.了解;
+                if (str == "一般") level = MasterDegreeEnum.一般;
+                if (str == "良好") level = MasterDegreeEnum.良好;
+                if (str == "熟练") level = MasterDegreeEnum.熟练;
+                if (str == "精通") level = MasterDegreeEnum.精通;
+                o.ReadWriteLevel = level;
+
+                str = item.ListenspeakDescription.AsString("");
+                level = MasterDegreeEnum.了解;
+                if (str == "一般") level = MasterDegreeEnum.一般;
+                if (str == "良好") level = MasterDegreeEnum.良好;
+                if (str == "熟练") level = MasterDegreeEnum.熟练;
+                if (str == "精通") level = MasterDegreeEnum.精通;
+                o.ListenSpeekLevel = level;
+
+                ret.Language.Add(o);
+            }
+        }
+
+        private void SetTrain(ResumeModel ret, JobSeekerInfo info)
+        {
+            if (ret.Train == null) ret.Train = new List<ResumeBaseModel.TrainModel>();
+            if (info.TrainingInfos.HasData() == false) return;
+            foreach (var item in info.TrainingInfos)
+            {
+                var o = new ResumeBaseModel.TrainModel();
+                o.StartAt = item.TrainingStartYM.AsDateTime();
+                o.EndAt = item.TrainingEndYM.AsDateTime();
+                o.TrainingInstitution = item.TrainingCompany;
+                o.TrainingPlace = item.TrainingCity;
+                o.Name = item.TrainingName;
+                o.Certificate = item.TrainingCertifier;
+                o.Remark = item.TrainingDescription;
+                ret.Train.Add(o);
+            }
+        }
+
+        private void SetProject(ResumeModel ret, JobSeekerInfo info)
+        {
+            if (ret.Project == null) ret.Project = new List<ResumeBaseModel.ProjectModel>();
+            if (info.ProjectExperiences.HasData() == false) return;
+            foreach (var item in info.ProjectExperiences)
+            {
+                var o = new ResumeBaseModel.ProjectModel();
+                o.StartAt = item.ProjectStartYM.AsDateTime();
+                o.EndAt = item.ProjectEndYM.AsDateTime();
+                o.Name = item.ProjectName;
+                o.Remark = item.ProjectDescription;
+                o.MyDuty = item.DutyDescription;
+                ret.Project.Add(o);
+            }
+        }
+
+        private void SetExperience(ResumeModel ret, JobSeekerInfo info)
+        {
+            if (ret.Experience == null) ret.Experience = new List<ResumeBaseModel.ExperienceModel>();
+            if (info.JobExperiences.HasData() == false) return;
+            foreach (var item in info.JobExperiences)
+            {
+                var o = new ResumeBaseModel.ExperienceModel();
+                o.StartAt = item.JobExStartYM.AsDateTime();
+                o.EndAt = item.JobExEndYM.AsDateTime();
+                o.Corporation = item.CompanyName;
+                o.IndustryName = item.CompanyIndustry;
+
+                var str = item.CompanyScale.AsString("");
+                var corpSize = CorpSizeEnum.未知;
+                if (str.Contains("小于") && str.Contains("50")) corpSize = CorpSizeEnum.一_五十人;
+                if (str.IndexOf("50") >= 0 && str.IndexOf("150", str.IndexOf("50") + 2) > 0) corpSize = CorpSizeEnum.五十一_一百五十人;
+                if (str.Contains("150") && str.Contains("500")) corpSize = CorpSizeEnum.一百五十一_五百人;
+                if (str.Contains("500") && str.Contains("1000")) corpSize = CorpSizeEnum.五百一_一千人;
+                if (str.Contains("1000") && str.Contains("5000")) corpSize = CorpSizeEnum.一千一_五千人;
+                if (str.Contains("5000") && str.Contains("10000")) corpSize = CorpSizeEnum.五千一_一万人;
+                if (str.Contains("大于") && str.Contains("10000")) corpSize = CorpSizeEnum.一万以上;
+                o.Size = corpSize;
+
+                str = item.CompanyAttr.AsString("");
+                var corpNat = CorpNatureEnum.未知;
+                if (str.Contains("外资") && str.Contains("欧美")) corpNat = CorpNatureEnum.欧美外资;
+                if (str.Contains("外资") && str.Contains("非欧美")) corpNat = CorpNatureEnum.非欧美外资;
+                if (str.Contains("合资")) corpNat = CorpNatureEnum.合资;
+                if (str.Contains("国企")) corpNat = CorpNatureEnum.国企;
+                if (str.Contains("民营")) corpNat = CorpNatureEnum.民营;
+                if (str.Contains("上市")) corpNat = CorpNatureEnum.上市公司;
+                if (str.Contains("创业")) corpNat = CorpNatureEnum.创业公司;
+                if (str.Contains("外企代表")) corpNat = CorpNatureEnum.外企代表处;
+                if (str.Contains("政府机关")) corpNat = CorpNatureEnum.政府机关;
+                if (str.Contains("非营利")) corpNat = CorpNatureEnum.非盈利组织;
+                o.Nature = corpNat;
+
+                o.PositionName = item.JobPosition;
+                o.Remark = item.JobDescription;
+                o.Department = item.Department;
+                str = item.JobCharge.AsString("");
+                int idx = str.IndexOf("到");
+                if (idx <= 0)
+                {
+                    idx = str.IndexOf("-");
+                }
+
+                if (idx <= 0)
+                {
+                    idx = str.IndexOf("－");
+                }
+
+                o.MinSalary = MyString.Slice(str, 0, idx).TakeOutDoubleWithUint(0).AsInt();
+                o.MaxSalary = str.Slice(idx).TakeOutDoubleWithUint(0).AsInt();
+                ret.Experience.Add(o);
+            }
+        }
+
+        private void SetEducation(ResumeModel ret, JobSeekerInfo info)
+        {
+            if (ret.Education == null) ret.Education = new List<ResumeBaseModel.EducationModel>();
+            if (info.Educations.HasData() == false) return;
+            foreach (var item in info.Educations)
+            {
+                var o = new ResumeBaseModel.EducationModel();
+                o.StartAt = item.EduStartYM.AsDateTime();
+                o.EndAt = item.EduEndYM.AsDateTime();
+                o.School = item.EduSchoolName;
+                o.Major = item.EduProfessionName;
+                var str = item.EduDegreesName.AsString("");
+                var edType = EducationEnum.未知;
+                if (str == "小学") edType = EducationEnum.小学;
+                if (str == "初中") edType = EducationEnum.初中;
+                if (str == "高中") edType = EducationEnum.高中;
+                if (str == "中专") edType = EducationEnum.中专;
+                if (str == "大专") edType = EducationEnum.大专;
+                if (str == "本科") edType = EducationEnum.本科;
+                if (str == "研究生") edType = EducationEnum.研究生;
+                if (str == "博士") edType = EducationEnum.博士;
+                o.Education = edType;
+                ret.Education.Add(o);
+            }
+            int ed = 0;
+            foreach (var item in ret.Education)
+            {
+                ed = item.Education.AsInt(0) > ed.AsInt(0) ? item.Education.AsInt(0) : ed;
+            }
+            ret.PersonInfo.Education = ed.ToEnum<EducationEnum>();
+        }
+
+        private void SetIntention(ResumeModel ret, JobSeekerInfo o)
+        {
+            if (ret.Intention == null)
+            {
+                ret.Intention = new ResumeBaseModel.IntentionModel();
+            }
+            var Intention = ret.Intention;
+            Intention.SelfEvaluation = o.SelfJudge;
+            Intention.ExpectWorkCityID = Model.CityModel.FindIdByName(o.HopeCity);
+            Intention.ExpectWorkCityName = o.HopeCity;
+            Intention.IndustryName = o.HopeIndustry;
+            Intention.PositionName = o.HopeCareer;
+            Intention.ExpectSalary = o.HopeMoney.AsString("").TakeOutInt(0) * (o.HopeMoney.AsString("").Contains("万") ? 10000 : 1);
+            Intention.ArriveAt = o.SeekerStartFrom.AsDateTime();
+            Intention.WorkTimeType = o.HopeJobAttr == "全职" ? WorkTimeTypeEnum.全职 : o.HopeJobAttr == "兼职" ? WorkTimeTypeEnum.全职 : o.HopeJobAttr == "实习" ? WorkTimeTypeEnum.全职 : WorkTimeTypeEnum.全职;//全职，兼职，实习
+        }
+
+        private void SetPersonInfo(ResumeModel ret, JobSeekerInfo o)
+        {
+            if (ret.PersonInfo == null)
+            {
+                ret.PersonInfo = new ResumeBaseModel.PersonInfoModel();
+            }
+
+            var PersonInfo = ret.PersonInfo;
+            PersonInfo.Name = o.Name;
+            PersonInfo.Sex = o.Gender == "男" ? SexEnum.男 : SexEnum.女;
+            PersonInfo.BirthDay = o.BirthYMD.AsDateTime();
+            PersonInfo.Mobile = o.Phone;
+            PersonInfo.Email = o.Email;
+            if (o.WorkPeriod.HasValue)
+                PersonInfo.StartWorkAt = DateTime.Today.AddYears(-o.WorkPeriod.Value);
+            PersonInfo.LiveCityID = Model.CityModel.FindIdByName(o.NowCity);
+            PersonInfo.LiveCityName = o.NowCity;
+            PersonInfo.JobWantedStatus = o.JobStatus == "正在寻找" ? JobWantedStatusEnum.随时考虑 : o.JobStatus == "观望" ? JobWantedStatusEnum.观望 : JobWantedStatusEnum.暂未找工作;
+            PersonInfo.NativePlace = Model.CityModel.FindIdByName(o.HuKou);
+            PersonInfo.SourceNativePlace = o.NativePlace;
+            PersonInfo.Ethnic = o.National;
+            PersonInfo.IdentityName = "身份证";
+            PersonInfo.IdentityCode = o.IdentityCode;
+            PersonInfo.Height = o.SeekerHeight.TakeOutInt();
+            PersonInfo.MaritalStatus = o.MaritalStatus == "已婚" ? MaritalStatusEnum.已经结婚 : o.MaritalStatus == "未婚" ? MaritalStatusEnum.未婚 : MaritalStatusEnum.保密;
+            PersonInfo.PoliticalStatus = o.PoliticsStauts == "中共党员" ? PoliticalStatusEnum.中共党员 : o.PoliticsStauts == "团员" ? PoliticalStatusEnum.共青团员 : o.PoliticsStauts == "民主派人士" ? PoliticalStatusEnum.民主派人士 : o.PoliticsStauts == "无党派人士" ? PoliticalStatusEnum.无党派人士 : o.PoliticsStauts == "群众" ? PoliticalStatusEnum.群众 : PoliticalStatusEnum.非中共党员;
+            PersonInfo.LiveAddress = o.Address;
+            PersonInfo.ZipCode = o.ZipCode;
+        }
+    }
+}
