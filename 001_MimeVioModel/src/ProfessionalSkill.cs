@@ -4,7 +4,7 @@ namespace MimeVio.Model {
 	/// 专业技能
 	/// </summary>
 	[Serializable]
-	public class ProfessionalSkill {
+	public partial class ProfessionalSkill {
 		public ProfessionalSkill() {
 			Id = Guid.NewGuid().ToString();
 		}

@@ -4,7 +4,7 @@ namespace MimeVio.Model {
 	/// 项目经历
 	/// </summary>
 	[Serializable]
-	public class ProjectExperience {
+	public partial class ProjectExperience {
 		public ProjectExperience() {
 			Id = Guid.NewGuid().ToString();
 		}

@@ -4,7 +4,7 @@ namespace MimeVio.Model {
 	/// 实践经历
 	/// </summary>
 	[Serializable]
-	public class SchoolPracticeInfo {
+	public partial class SchoolPracticeInfo {
 		public SchoolPracticeInfo() {
 			Id = Guid.NewGuid().ToString();
 		}

@@ -3,25 +3,8 @@ using System;
 namespace MimeVio.Model
 {
     /// <remarks />
-    [Serializable]
-    public class SchoolStudyInfo
+    public partial class SchoolStudyInfo
     {
-        /// <remarks />
-        public SchoolStudyInfo()
-        {
-            Id = Guid.NewGuid().ToString();
-        }
-
-        /// <summary>
-        ///     校园学习和获奖经历信息主键，字符串
-        /// </summary>
-        public string Id { get; set; }
-
-        /// <summary>
-        ///     求职者ID，字符串
-        /// </summary>
-        public string JobseekerId { get; set; }
-
         /// <summary>
         ///     在校期间获得的其他荣誉，学习名称，字符串
         /// </summary>

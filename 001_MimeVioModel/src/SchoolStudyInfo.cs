@@ -4,7 +4,7 @@ namespace MimeVio.Model {
 	/// 在校学习经历
 	/// </summary>
 	[Serializable]
-	public class SchoolStudyInfo {
+	public partial class SchoolStudyInfo {
 		public SchoolStudyInfo() {
 			Id = Guid.NewGuid().ToString();
 		}

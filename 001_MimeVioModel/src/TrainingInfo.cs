@@ -4,7 +4,7 @@ namespace MimeVio.Model {
 	/// 培训经历
 	/// </summary>
 	[Serializable]
-	public class TrainingInfo {
+	public partial class TrainingInfo {
 		public TrainingInfo() {
 			Id = Guid.NewGuid().ToString();
 		}

@@ -5,6 +5,7 @@ using compiler = System.Runtime.CompilerServices;
 
 namespace DbEnt {
     public enum EducationEnum {
+        Unknown = 0,
         Primary = 1,
         JuniorMiddle = 2,
         SeniorHigh = 3,
@@ -37,16 +38,16 @@ namespace DbEnt {
         User = 2,
     }
     public enum FeeRefTypeEnum {
-        [MyOql.FeeRef2SystemAttribute(SystemEnum.Erp)]
+        [FeeRef2SystemAttribute(SystemEnum.Erp)]
         ErpRenewal = 1,
         
-        [MyOql.FeeRef2SystemAttribute(SystemEnum.Erp)]
+        [FeeRef2SystemAttribute(SystemEnum.Erp)]
         ErpPost = 2,
         
-        [MyOql.FeeRef2SystemAttribute(SystemEnum.Site)]
+        [FeeRef2SystemAttribute(SystemEnum.Site)]
         SiteRenewal = 3,
         
-        [MyOql.FeeRef2SystemAttribute(SystemEnum.Erp)]
+        [FeeRef2SystemAttribute(SystemEnum.Erp)]
         ErpAccount = 4,
     }
     public enum FeeStatusTypeEnum {
@@ -151,6 +152,7 @@ namespace DbEnt {
         Zh = 2,
     }
     public enum LanguageTypeEnum {
+        Unknown = 0,
         English = 1,
         Japanese = 2,
         Russian = 3,
@@ -380,6 +382,7 @@ namespace DbEnt {
         Secret = 3,
     }
     public enum MasterDegreeEnum {
+        Understand = 0,
         General = 1,
         Good = 2,
         Skilled = 3,

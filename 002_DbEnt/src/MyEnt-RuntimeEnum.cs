@@ -183,6 +183,7 @@ namespace DbEnt
 	}
 	public enum CorpNatureEnum
 	{
+		Unknown = 0,
 		ForeignEuropeAmerica = 1,
 		ForeignNotEuropeAmerica = 2,
 		JointVenture = 3,
@@ -197,6 +198,7 @@ namespace DbEnt
 	}
 	public enum CorpSizeEnum
 	{
+		Unknown = 0,
 		Less50 = 1,
 		In50150 = 50,
 		In150500 = 150,

@@ -9,7 +9,6 @@
  */
 using System;
 using System.Linq;
-using MyMongo.mor;
 
 using MyCmn;
 using System.Threading;
@@ -21,9 +20,6 @@ using MongoDB.Bson.Serialization.Attributes;
 using System.Diagnostics;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
-using MyJson;
-using Oql;
-using CVJianLiModel;
 
 namespace ExecApp
 {

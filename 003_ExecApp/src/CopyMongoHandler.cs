@@ -265,11 +265,11 @@ namespace ExecApp
                 else if (str.Contains("年")) month = (str.TakeOutDouble(0) * 12).AsInt();
                 o.UseTime = month;
                 str = item.SkillLevel.AsString("");
-                MasterDegreeEnum level = MasterDegreeEnum.了解;
-                if (str == "一般") level = MasterDegreeEnum.一般;
-                if (str == "良好") level = MasterDegreeEnum.良好;
-                if (str == "熟练") level = MasterDegreeEnum.熟练;
-                if (str == "精通") level = MasterDegreeEnum.精通;
+                MasterDegreeEnum level = MasterDegreeEnum.Understand;
+                if (str == "一般") level = MasterDegreeEnum.General;
+                if (str == "良好") level = MasterDegreeEnum.Good;
+                if (str == "熟练") level = MasterDegreeEnum.Skilled;
+                if (str == "精通") level = MasterDegreeEnum.Master;
                 o.Degree = level;
                 ret.ProfessionalSkill.Add(o);
             }
@@ -297,44 +297,44 @@ namespace ExecApp
             {
                 var o = new ResumeBaseModel.LanguageModel();
                 var str = item.LanguageClassify.AsString("");
-                var lanType = LanguageTypeEnum.未知;
-                if (str == "英语") lanType = LanguageTypeEnum.英语;
-                if (str == "日语") lanType = LanguageTypeEnum.日语;
-                if (str == "俄语") lanType = LanguageTypeEnum.俄语;
-                if (str == "阿拉伯语") lanType = LanguageTypeEnum.阿拉伯语;
-                if (str == "德语") lanType = LanguageTypeEnum.德语;
-                if (str == "西班牙语") lanType = LanguageTypeEnum.西班牙语;
-                if (str == "葡萄牙语") lanType = LanguageTypeEnum.葡萄牙语;
-                if (str == "意大利语") lanType = LanguageTypeEnum.意大利语;
-                if (str == "韩语/朝鲜语") lanType = LanguageTypeEnum.韩语;
-                if (str == "普通话") lanType = LanguageTypeEnum.普通话;
-                if (str == "粤语") lanType = LanguageTypeEnum.粤语;
-                if (str == "闽南语") lanType = LanguageTypeEnum.闽南语;
-                if (str == "上海话") lanType = LanguageTypeEnum.上海话;
-                if (str == "其它") lanType = LanguageTypeEnum.其它;
+                var lanType = LanguageTypeEnum.Unknown;
+                if (str == "英语") lanType = LanguageTypeEnum.English;
+                if (str == "日语") lanType = LanguageTypeEnum.Japanese;
+                if (str == "俄语") lanType = LanguageTypeEnum.Russian;
+                if (str == "阿拉伯语") lanType = LanguageTypeEnum.Arabic;
+                if (str == "德语") lanType = LanguageTypeEnum.German;
+                if (str == "西班牙语") lanType = LanguageTypeEnum.Spanish;
+                if (str == "葡萄牙语") lanType = LanguageTypeEnum.Portuguese;
+                if (str == "意大利语") lanType = LanguageTypeEnum.Italian;
+                if (str == "韩语/朝鲜语") lanType = LanguageTypeEnum.Korean;
+                if (str == "普通话") lanType = LanguageTypeEnum.Mandarin;
+                if (str == "粤语") lanType = LanguageTypeEnum.Cantonese;
+                if (str == "闽南语") lanType = LanguageTypeEnum.Taiwanese;
+                if (str == "上海话") lanType = LanguageTypeEnum.Shanghai;
+                if (str == "其它") lanType = LanguageTypeEnum.Other;
                 o.LanguageType = lanType;
                 str = item.LanguageDescription.AsString("");
-                MasterDegreeEnum level = MasterDegreeEnum.了解;
-                if (str == "一般") level = MasterDegreeEnum.一般;
-                if (str == "良好") level = MasterDegreeEnum.良好;
-                if (str == "熟练") level = MasterDegreeEnum.熟练;
-                if (str == "精通") level = MasterDegreeEnum.精通;
+                MasterDegreeEnum level = MasterDegreeEnum.Understand;
+                if (str == "一般") level = MasterDegreeEnum.General;
+                if (str == "良好") level = MasterDegreeEnum.Good;
+                if (str == "熟练") level = MasterDegreeEnum.Skilled;
+                if (str == "精通") level = MasterDegreeEnum.Master;
                 o.Degree = level;
 
                 str = item.ReadwriteDescription.AsString("");
-                level = MasterDegreeEnum.了解;
-                if (str == "一般") level = MasterDegreeEnum.一般;
-                if (str == "良好") level = MasterDegreeEnum.良好;
-                if (str == "熟练") level = MasterDegreeEnum.熟练;
-                if (str == "精通") level = MasterDegreeEnum.精通;
+                level = MasterDegreeEnum.Understand;
+                if (str == "一般") level = MasterDegreeEnum.General;
+                if (str == "良好") level = MasterDegreeEnum.Good;
+                if (str == "熟练") level = MasterDegreeEnum.Skilled;
+                if (str == "精通") level = MasterDegreeEnum.Master;
                 o.ReadWriteLevel = level;
 
                 str = item.ListenspeakDescription.AsString("");
-                level = MasterDegreeEnum.了解;
-                if (str == "一般") level = MasterDegreeEnum.一般;
-                if (str == "良好") level = MasterDegreeEnum.良好;
-                if (str == "熟练") level = MasterDegreeEnum.熟练;
-                if (str == "精通") level = MasterDegreeEnum.精通;
+                level = MasterDegreeEnum.Understand;
+                if (str == "一般") level = MasterDegreeEnum.General;
+                if (str == "良好") level = MasterDegreeEnum.Good;
+                if (str == "熟练") level = MasterDegreeEnum.Skilled;
+                if (str == "精通") level = MasterDegreeEnum.Master;
                 o.ListenSpeekLevel = level;
 
                 ret.Language.Add(o);
@@ -388,28 +388,28 @@ namespace ExecApp
                 o.IndustryName = item.CompanyIndustry;
 
                 var str = item.CompanyScale.AsString("");
-                var corpSize = CorpSizeEnum.未知;
-                if (str.Contains("小于") && str.Contains("50")) corpSize = CorpSizeEnum.一_五十人;
-                if (str.IndexOf("50") >= 0 && str.IndexOf("150", str.IndexOf("50") + 2) > 0) corpSize = CorpSizeEnum.五十一_一百五十人;
-                if (str.Contains("150") && str.Contains("500")) corpSize = CorpSizeEnum.一百五十一_五百人;
-                if (str.Contains("500") && str.Contains("1000")) corpSize = CorpSizeEnum.五百一_一千人;
-                if (str.Contains("1000") && str.Contains("5000")) corpSize = CorpSizeEnum.一千一_五千人;
-                if (str.Contains("5000") && str.Contains("10000")) corpSize = CorpSizeEnum.五千一_一万人;
-                if (str.Contains("大于") && str.Contains("10000")) corpSize = CorpSizeEnum.一万以上;
+                var corpSize = CorpSizeEnum.Unknown;
+                if (str.Contains("小于") && str.Contains("50")) corpSize = CorpSizeEnum.Less50;
+                if (str.IndexOf("50") >= 0 && str.IndexOf("150", str.IndexOf("50") + 2) > 0) corpSize = CorpSizeEnum.In50150;
+                if (str.Contains("150") && str.Contains("500")) corpSize = CorpSizeEnum.In150500;
+                if (str.Contains("500") && str.Contains("1000")) corpSize = CorpSizeEnum.In5001K;
+                if (str.Contains("1000") && str.Contains("5000")) corpSize = CorpSizeEnum.In1K5K;
+                if (str.Contains("5000") && str.Contains("10000")) corpSize = CorpSizeEnum.In5K10K;
+                if (str.Contains("大于") && str.Contains("10000")) corpSize = CorpSizeEnum.More10K;
                 o.Size = corpSize;
 
                 str = item.CompanyAttr.AsString("");
-                var corpNat = CorpNatureEnum.未知;
-                if (str.Contains("外资") && str.Contains("欧美")) corpNat = CorpNatureEnum.欧美外资;
-                if (str.Contains("外资") && str.Contains("非欧美")) corpNat = CorpNatureEnum.非欧美外资;
-                if (str.Contains("合资")) corpNat = CorpNatureEnum.合资;
-                if (str.Contains("国企")) corpNat = CorpNatureEnum.国企;
-                if (str.Contains("民营")) corpNat = CorpNatureEnum.民营;
-                if (str.Contains("上市")) corpNat = CorpNatureEnum.上市公司;
-                if (str.Contains("创业")) corpNat = CorpNatureEnum.创业公司;
-                if (str.Contains("外企代表")) corpNat = CorpNatureEnum.外企代表处;
-                if (str.Contains("政府机关")) corpNat = CorpNatureEnum.政府机关;
-                if (str.Contains("非营利")) corpNat = CorpNatureEnum.非盈利组织;
+                var corpNat = CorpNatureEnum.Unknown;
+                if (str.Contains("外资") && str.Contains("欧美")) corpNat = CorpNatureEnum.ForeignEuropeAmerica;
+                if (str.Contains("外资") && str.Contains("非欧美")) corpNat = CorpNatureEnum.ForeignNotEuropeAmerica;
+                if (str.Contains("合资")) corpNat = CorpNatureEnum.JointVenture;
+                if (str.Contains("国企")) corpNat = CorpNatureEnum.StateOwned;
+                if (str.Contains("民营")) corpNat = CorpNatureEnum.Private;
+                if (str.Contains("上市")) corpNat = CorpNatureEnum.Listed;
+                if (str.Contains("创业")) corpNat = CorpNatureEnum.Startup;
+                if (str.Contains("外企代表")) corpNat = CorpNatureEnum.ForeignOffice;
+                if (str.Contains("政府机关")) corpNat = CorpNatureEnum.Government;
+                if (str.Contains("非营利")) corpNat = CorpNatureEnum.NonProfit;
                 o.Nature = corpNat;
 
                 o.PositionName = item.JobPosition;
@@ -445,15 +445,15 @@ namespace ExecApp
                 o.School = item.EduSchoolName;
                 o.Major = item.EduProfessionName;
                 var str = item.EduDegreesName.AsString("");
-                var edType = EducationEnum.未知;
-                if (str == "小学") edType = EducationEnum.小学;
-                if (str == "初中") edType = EducationEnum.初中;
-                if (str == "高中") edType = EducationEnum.高中;
-                if (str == "中专") edType = EducationEnum.中专;
-                if (str == "大专") edType = EducationEnum.大专;
-                if (str == "本科") edType = EducationEnum.本科;
-                if (str == "研究生") edType = EducationEnum.研究生;
-                if (str == "博士") edType = EducationEnum.博士;
+                var edType = EducationEnum.Unknown;
+                if (str == "小学") edType = EducationEnum.Primary;
+                if (str == "初中") edType = EducationEnum.JuniorMiddle;
+                if (str == "高中") edType = EducationEnum.SeniorHigh;
+                if (str == "中专") edType = EducationEnum.SecondarySpecialized;
+                if (str == "大专") edType = EducationEnum.JuniorCollege;
+                if (str == "本科") edType = EducationEnum.Undergraduate;
+                if (str == "研究生") edType = EducationEnum.Graduate;
+                if (str == "博士") edType = EducationEnum.Doctor;
                 o.Education = edType;
                 ret.Education.Add(o);
             }
@@ -473,13 +473,13 @@ namespace ExecApp
             }
             var Intention = ret.Intention;
             Intention.SelfEvaluation = o.SelfJudge;
-            Intention.ExpectWorkCityID = Model.CityModel.FindIdByName(o.HopeCity);
+            Intention.ExpectWorkCityID = CityModel.FindIdByName(o.HopeCity);
             Intention.ExpectWorkCityName = o.HopeCity;
             Intention.IndustryName = o.HopeIndustry;
             Intention.PositionName = o.HopeCareer;
             Intention.ExpectSalary = o.HopeMoney.AsString("").TakeOutInt(0) * (o.HopeMoney.AsString("").Contains("万") ? 10000 : 1);
             Intention.ArriveAt = o.SeekerStartFrom.AsDateTime();
-            Intention.WorkTimeType = o.HopeJobAttr == "全职" ? WorkTimeTypeEnum.全职 : o.HopeJobAttr == "兼职" ? WorkTimeTypeEnum.全职 : o.HopeJobAttr == "实习" ? WorkTimeTypeEnum.全职 : WorkTimeTypeEnum.全职;//全职，兼职，实习
+            Intention.WorkTimeType = o.HopeJobAttr == "全职" ? WorkTimeTypeEnum.FullTime : o.HopeJobAttr == "兼职" ? WorkTimeTypeEnum.FullTime : o.HopeJobAttr == "实习" ? WorkTimeTypeEnum.FullTime : WorkTimeTypeEnum.FullTime;//全职，兼职，实习
         }
 
         private void SetPersonInfo(ResumeModel ret, JobSeekerInfo o)
@@ -491,23 +491,23 @@ namespace ExecApp
 
             var PersonInfo = ret.PersonInfo;
             PersonInfo.Name = o.Name;
-            PersonInfo.Sex = o.Gender == "男" ? SexEnum.男 : SexEnum.女;
+            PersonInfo.Sex = o.Gender == "男" ? SexEnum.Male : SexEnum.Female;
             PersonInfo.BirthDay = o.BirthYMD.AsDateTime();
             PersonInfo.Mobile = o.Phone;
             PersonInfo.Email = o.Email;
             if (o.WorkPeriod.HasValue)
                 PersonInfo.StartWorkAt = DateTime.Today.AddYears(-o.WorkPeriod.Value);
-            PersonInfo.LiveCityID = Model.CityModel.FindIdByName(o.NowCity);
+            PersonInfo.LiveCityID = CityModel.FindIdByName(o.NowCity);
             PersonInfo.LiveCityName = o.NowCity;
-            PersonInfo.JobWantedStatus = o.JobStatus == "正在寻找" ? JobWantedStatusEnum.随时考虑 : o.JobStatus == "观望" ? JobWantedStatusEnum.观望 : JobWantedStatusEnum.暂未找工作;
-            PersonInfo.NativePlace = Model.CityModel.FindIdByName(o.HuKou);
+            PersonInfo.JobWantedStatus = o.JobStatus == "正在寻找" ? JobWantedStatusEnum.Seeking : o.JobStatus == "观望" ? JobWantedStatusEnum.Look : JobWantedStatusEnum.NoWill;
+            PersonInfo.NativePlace = CityModel.FindIdByName(o.HuKou);
             PersonInfo.SourceNativePlace = o.NativePlace;
             PersonInfo.Ethnic = o.National;
             PersonInfo.IdentityName = "身份证";
             PersonInfo.IdentityCode = o.IdentityCode;
             PersonInfo.Height = o.SeekerHeight.TakeOutInt();
-            PersonInfo.MaritalStatus = o.MaritalStatus == "已婚" ? MaritalStatusEnum.已经结婚 : o.MaritalStatus == "未婚" ? MaritalStatusEnum.未婚 : MaritalStatusEnum.保密;
-            PersonInfo.PoliticalStatus = o.PoliticsStauts == "中共党员" ? PoliticalStatusEnum.中共党员 : o.PoliticsStauts == "团员" ? PoliticalStatusEnum.共青团员 : o.PoliticsStauts == "民主派人士" ? PoliticalStatusEnum.民主派人士 : o.PoliticsStauts == "无党派人士" ? PoliticalStatusEnum.无党派人士 : o.PoliticsStauts == "群众" ? PoliticalStatusEnum.群众 : PoliticalStatusEnum.非中共党员;
+            PersonInfo.MaritalStatus = o.MaritalStatus == "已婚" ? MaritalStatusEnum.Married : o.MaritalStatus == "未婚" ? MaritalStatusEnum.Unmarried : MaritalStatusEnum.Secret;
+            PersonInfo.PoliticalStatus = o.PoliticsStauts == "中共党员" ? PoliticalStatusEnum.PartyMember : o.PoliticsStauts == "团员" ? PoliticalStatusEnum.LeagueMember : o.PoliticsStauts == "民主派人士" ? PoliticalStatusEnum.DemocraticParties : o.PoliticsStauts == "无党派人士" ? PoliticalStatusEnum.Independent : o.PoliticsStauts == "群众" ? PoliticalStatusEnum.Mass : PoliticalStatusEnum.Other;
             PersonInfo.LiveAddress = o.Address;
             PersonInfo.ZipCode = o.ZipCode;
         }

@@ -6,7 +6,6 @@
  */
 using System;
 using System.Linq;
-using MyMongo.mor;
 
 using MyCmn;
 using DbEnt;
@@ -17,8 +16,6 @@ using System.Net;
 using MongoDB.Bson.Serialization.Attributes;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
-using MyJson;
-using Oql;
 using System.Web;
 
 namespace ExecApp

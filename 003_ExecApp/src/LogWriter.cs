@@ -40,11 +40,11 @@ namespace ExecApp
 
         public override void Write(object value)
         {
-            // The console copy is converted with AsString, while the file copy goes through the
-            // base overload.
+            // Both copies are converted with AsString; the file copy goes to the base Write(string),
+            // since the base Write(object) would call back into the echoing Write(string).
             var bytes = Encoding.GetBytes(value.AsString());
             Console.OpenStandardOutput().Write(bytes, 0, bytes.Length);
-            base.Write(value);
+            base.Write(value.AsString());
             Flush();
         }
 
@@ -52,7 +52,7 @@ namespace ExecApp
         {
             var bytes = Encoding.GetBytes(value + Environment.NewLine);
             Console.OpenStandardOutput().Write(bytes, 0, bytes.Length);
-            base.WriteLine(value);
+            base.Write(value + Environment.NewLine);
             Flush();
         }
 
@@ -60,7 +60,7 @@ namespace ExecApp
         {
             var bytes = Encoding.GetBytes(value.AsString() + Environment.NewLine);
             Console.OpenStandardOutput().Write(bytes, 0, bytes.Length);
-            base.WriteLine(value);
+            base.Write(value.AsString() + Environment.NewLine);
             Flush();
         }
 

@@ -8,7 +8,6 @@
 using System;
 using System.Linq;
 using System.IO;
-using MyMongo.mor;
 
 using MyCmn;
 using DbEnt;
@@ -18,8 +17,6 @@ using MongoDB.Bson;
 using MongoDB.Bson.Serialization.Attributes;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
-using MyJson;
-using Oql;
 
 namespace ExecApp
 {

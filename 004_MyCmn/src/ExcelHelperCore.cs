@@ -6,7 +6,6 @@ using System.Linq;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
-using MyJson;
 using Color = DocumentFormat.OpenXml.Spreadsheet.Color;
 using Font = DocumentFormat.OpenXml.Spreadsheet.Font;
 
@@ -295,7 +294,7 @@ namespace MyCmn
             part.Worksheet.Descendants<Row>()
                 .All(row =>
                     {
-                        var rowIndex = (int) row.RowIndex - 1;
+                        var rowIndex = (int) row.RowIndex.Value - 1;
                         if (rowIndex < pos1.RowIndex)
                         {
                             return true;
@@ -349,7 +348,7 @@ namespace MyCmn
             part.Worksheet.Descendants<Row>()
                 .All(row =>
                     {
-                        var rowIndex = (int) row.RowIndex - 1;
+                        var rowIndex = (int) row.RowIndex.Value - 1;
                         if (rowIndex < pos1.RowIndex)
                         {
                             return true;
@@ -622,7 +621,7 @@ namespace MyCmn
                         as Cell;
                     if(cell == null)
                     {
-                        cell = new Cell {CellReference = new ExlCellPos(columnIndex, ValueProc.AsInt((int) row.RowIndex - 1)).ToString()};
+                        cell = new Cell {CellReference = new ExlCellPos(columnIndex, ValueProc.AsInt((int) row.RowIndex.Value - 1)).ToString()};
                         ExcelHelper.SafeAdd(row, cell);
                     }
                     SetValue(cell, val, insList);

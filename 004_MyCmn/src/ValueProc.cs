@@ -1842,7 +1842,7 @@ namespace MyCmn
         /// <param name="Source"></param>
         /// <param name="Length"></param>
         /// <returns></returns>
-        public static List<T> Patch2Length<T>(this IEnumerable<T> Source, int Length, T DefaultValue = default(T))
+        public static List<T> Patch2Length<T>(this IEnumerable<T> Source, int Length = 0, T DefaultValue = default(T))
         {
             List<T> resultList = null;
             if (Source == null)

@@ -24,7 +24,7 @@ namespace DbEnt.MongoModel
         {
             get
             {
-                return (FileID > 0 ? CatalogType.file : CatalogType.directory);
+                return (FileID > 0 ? CatalogType.File : CatalogType.Folder);
             }
         }
 
