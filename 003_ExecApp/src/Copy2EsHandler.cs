@@ -5,7 +5,7 @@
  * hands it to the thread pool, which converts, serializes and PUTs it. A third loop shows the
  * counters in the console title every second. GetCount is both the read count and the Skip offset,
  * so a failed read resumes just past it. Do returns once GetCount reaches the count taken at the
- * start, even if uploads are still running.
+ * start and every document read has been through its PUT.
  */
 using System;
 using System.Linq;
@@ -79,9 +79,11 @@ namespace ExecApp
 
         /// <summary>
         /// insertedCount counts finished PUT attempts, whether or not they succeeded, because it is
-        /// incremented in finally. errCount counts exceptions and null documents.
+        /// incremented in finally; readCount counts the documents put on ReadData. errCount counts
+        /// exceptions and null documents.
         /// </summary>
         private int insertedCount = 0;
+        private int readCount = 0;
         private int errCount = 0;
         public string Do()
         {
@@ -179,7 +181,7 @@ namespace ExecApp
                         }
                         finally
                         {
-                            insertedCount++;
+                            Interlocked.Increment(ref insertedCount);
                         }
                     }, info);
                 }
@@ -209,7 +211,7 @@ namespace ExecApp
                                             else
                                             {
                                                 ReadData.Enqueue(info);
-
+                                                readCount++;
                                                 GetCount++;
                                             }
                                         });
@@ -226,6 +228,8 @@ namespace ExecApp
                     Thread.Sleep(1 * 1000);
                 }
             }
+            // The uploads run on the thread pool, so they are waited for before the process may end.
+            while (insertedCount < readCount) Thread.Sleep(100);
             var msgs = "完成，共" + GetCount + "条记录！";
             Log.To("Info", msgs);
 

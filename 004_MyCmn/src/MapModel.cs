@@ -325,6 +325,8 @@ namespace MyCmn
                 if (!Func(this, key)) return false;
                 if (!ContainsKey(key))
                 {
+                    // The key was removed, so the key after it now stands at i.
+                    i--;
                     continue;
                 }
                 KeyValuePair<Boolean, MapModel> flag = cast2MapModel(this[key]);
