@@ -14,6 +14,19 @@ namespace Backend.Tests
     /// </summary>
     static class Hosts
     {
+        /// <summary>
+        /// On Mono, System.Web's first use (HttpUtility) swaps the process's configuration for the web one,
+        /// which outside a web host has no sections; the swap is made here once and the app config put back.
+        /// </summary>
+        static Hosts()
+        {
+            var field = typeof(System.Configuration.ConfigurationManager).GetField("configSystem",
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            var appConfig = field == null ? null : field.GetValue(null);
+            System.Web.HttpUtility.UrlEncode(" ");
+            if (appConfig != null) field.SetValue(null, appConfig);
+        }
+
         static readonly Lazy<MongoStandIn.Server> mongo = new Lazy<MongoStandIn.Server>(() =>
         {
             var server = new MongoStandIn.Server(27217, TempDir("mongo"));

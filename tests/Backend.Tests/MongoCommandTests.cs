@@ -201,3 +201,42 @@ namespace Backend.Tests
         }
     }
 }
+
+namespace Backend.Tests
+{
+    /// <summary>
+    /// The other ways into the Mongo stand-in: mor_Helper, mor's other collections and 006's MongoDBHelper.
+    /// </summary>
+    public class MongoLibraryTests
+    {
+        public MongoLibraryTests() { Hosts.Mongo(); }
+
+        [Fact]
+        public void MorHelperAndMongoDBHelperReachTheSameCollections()
+        {
+            var coll = mor.testModels;
+            coll.DeleteMany(Builders<TestModel>.Filter.Empty);
+            coll.Insert(new TestModel { id = 1, names = new List<string> { "a" } });
+            mor_Helper.InsertMany(coll, new[] { new TestModel { id = 2 }, new TestModel { id = 3 } });
+            coll.Insert(null);
+            mor_Helper.InsertMany(coll, new TestModel[0]);
+            Assert.Equal(3, coll.CountAsync().GetSyncTaskResult());
+            Assert.Equal(2, coll.CountAsync(Builders<TestModel>.Filter.Gt(o => o.id, 1)).GetSyncTaskResult());
+
+            var db = CVJianLi.Utils.MongoDBHelper.GetMongoDB();
+            var docs = db.GetCollection<MongoDB.Bson.BsonDocument>("TestModel").Find(new MongoDB.Bson.BsonDocument()).ToListInline();
+            Assert.Equal(new[] { 1, 2, 3 }, docs.Select(o => o["_id"].AsInt32));
+            Assert.Equal("a", docs[0]["names"][0].AsString);
+        }
+
+        [Fact]
+        public void RowDataCollectionsReadDocumentsAsDictionaries()
+        {
+            mor.Resume.DeleteMany(Builders<ResumeModel>.Filter.Empty);
+            mor.Resume.Insert(new ResumeModel { ResumeName = "dict", PersonInfo = new ResumeBaseModel.PersonInfoModel { Name = "n" } });
+            var row = mor.ResumeDict.Find(Builders<mor.ResumeDictModel>.Filter.Empty).ToListInline().Single();
+            Assert.Equal("dict", row["ResumeName"]);
+            Assert.Equal("n", ((IDictionary<string, object>)row["PersonInfo"])["Name"]);
+        }
+    }
+}
