@@ -8,7 +8,6 @@ using System.Diagnostics;
 using System.IO;
 using File = System.IO.File;
 using Debug = System.Diagnostics.Debug;
-using CVJianLiModel;
 using Apache.NMS.ActiveMQ;
 using Apache.NMS.ActiveMQ.Commands;
 using System.Timers;
@@ -83,8 +82,10 @@ namespace DbEnt
 
                 connection.Start();
                 var ses = connection.CreateSession();
-                var consumer = ses.CreateConsumer(new ActiveMQQueue(QueueName));
+                // The queue is cleared before the consumer comes: the broker refuses to delete a
+                // queue that has one.
                 ses.DeleteDestination(QueueName);
+                var consumer = ses.CreateConsumer(new ActiveMQQueue(QueueName));
                 consumer.Listener += (message) =>
                 {
                     

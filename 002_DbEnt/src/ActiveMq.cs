@@ -8,7 +8,6 @@ using System.Diagnostics;
 using System.IO;
 using File = System.IO.File;
 using Debug = System.Diagnostics.Debug;
-using CVJianLiModel;
 using Apache.NMS.ActiveMQ;
 using Apache.NMS.ActiveMQ.Commands;
 using System.Timers;
@@ -161,7 +160,7 @@ namespace DbEnt
                     using (ISession _session = _conn.CreateSession())
                     {
 
-                        var producer = _session.CreateProducer(new ActiveMQQueue("FileUploaded"));
+                        var producer = _session.CreateProducer(new ActiveMQQueue(MqTypeEnum.FileUpload.ToString()));
                         var msg1 = producer.CreateTextMessage();
                         msg1.Properties.SetString("filter", "FileUploaded");
                         msg1.Text = Msg.ToJson();

@@ -1,3 +1,5 @@
+// log4net reads its settings from the log4net section of the application's config file.
+[assembly: log4net.Config.XmlConfigurator(Watch = false)]
 namespace CVJianLi.Utils
 {
     using System;
