@@ -14,7 +14,7 @@ namespace MyCmn
         {
             using (var ExlHelper = new ExcelHelperCore(ExcelFile))
             {
-                var reSheet = ExlHelper.Document.WorkbookPart.Workbook.Descendants<Sheet>().First();
+                var reSheet = ExlHelper.Document.WorkbookPart.Workbook.Descendants<Sheet>().ElementAt(SheetIndex);
 
                 return ExlHelper.ReadAllAsTable(reSheet.Name);
             }

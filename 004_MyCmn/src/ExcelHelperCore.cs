@@ -587,6 +587,9 @@ namespace MyCmn
                     new SharedStringItem(new Text(r)));
                 return true;
             });
+            // The appended strings are in the table now: the cache and its counts follow them.
+            CacheData.AddRange(insList);
+            OriCacheDataCount = CacheData.Count;
             this.Document.WorkbookPart.SharedStringTablePart.SharedStringTable.Count = ValueProc.AsUInt(CacheData.Count);
             this.Document.WorkbookPart.SharedStringTablePart.SharedStringTable.UniqueCount = ValueProc.AsUInt(CacheData.Count);
         }

@@ -143,9 +143,10 @@ namespace MyCmn
                 {
                     ret.Add((MapModel)this[SubKey]);
                 }
-                else if (this[SubKey] is Object[])
+                else if (this[SubKey] is Object[] || this[SubKey] is List<object>)
                 {
-                    object[] Os = (object[])this[SubKey];
+                    // Tourch and Recusion keep arrays as List<object>.
+                    object[] Os = this[SubKey] as object[] ?? ((List<object>)this[SubKey]).ToArray();
                     if (CreateIfNotExists && Indexs.Length > 0)
                     {
                         List<object> lst = Os.ToList();
@@ -518,7 +519,8 @@ namespace MyCmn
                 {
                     list.Add(new MapModel());
                 }
-                list[loIndex] = new MapModel();
+                // An element that is already a dictionary keeps the keys set before.
+                if (!(list[loIndex] is MapModel)) list[loIndex] = new MapModel();
                 return list[loIndex];
             }
             else

@@ -1258,7 +1258,8 @@ namespace MyCmn
                 {
                     return defaultValue;
                 }
-                str = str.Replace("年", "-").Replace("月", "-").Replace("日", "-").Replace("点", ":").Replace("时", ":").Replace("分", ":").Replace("秒", ":");
+                // 日 closes the date and 分 or 秒 the time, so no separator may be left at the end.
+                str = str.Replace("年", "-").Replace("月", "-").Replace("日", " ").Replace("点", ":").Replace("时", ":").Replace("分", ":").Replace("秒", ":").Trim().TrimEnd('-', ':');
                 if (str.Count(o => o == ':') == 1)
                 {
                     str = str + ":00";

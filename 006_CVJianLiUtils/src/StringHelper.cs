@@ -101,7 +101,7 @@ namespace CVJianLi.Utils
             var type = objInfo.GetType();
             var properties = type.GetProperties();
 
-            if (type.IsGenericType)
+            if (type.IsGenericType || type.IsArray)
             {
                 if (objInfo is ICollection objs)
                 {

@@ -25,11 +25,18 @@ namespace DbEnt.MongoModel
             private set { _Size = value; }
         }
 
-        public WebFile(ObjectId id, string name, WebDirectory parent, string size)
+        /// <summary>
+        /// The driver's creator. The Parent is not stored, so the other constructor's parameter for
+        /// it is named apart from it: the driver maps a constructor whose parameters name members.
+        /// </summary>
+        [BsonConstructor]
+        private WebFile() { }
+
+        public WebFile(ObjectId id, string name, WebDirectory parentDirectory, string size)
         {
             this.Id = id;
             this.Name = name;
-            this.Parent = parent;
+            this.Parent = parentDirectory;
             this.ModifyAt = DateTime.Now;
             this.Size = size;
         }

@@ -30,15 +30,14 @@ namespace DbEnt.MongoModel
             protected set { _ModifyAt = value; }
         }
 
-        string _path = string.Empty;
+        /// <summary>
+        /// The names of the folders above webFileBase, from the root down, each followed by a separator.
+        /// </summary>
         public string GetPath(WebFileBase webFileBase)
         {
-            if (webFileBase.Parent != null)
-            {
-                _path += webFileBase.Parent.Name + Path.DirectorySeparatorChar;
-                GetPath(webFileBase.Parent);
-            }
-            return _path;
+            if (webFileBase.Parent == null)
+                return string.Empty;
+            return GetPath(webFileBase.Parent) + webFileBase.Parent.Name + Path.DirectorySeparatorChar;
         }
     }
 }
