@@ -3,7 +3,6 @@ using MyCmn;
 using System.Data;
 using System.Runtime.Serialization;
 using System.Web.Script.Serialization;
-using CVJianLiModel;
 using System;
 
 

@@ -686,6 +686,7 @@ namespace DbEnt {
         Service = 4,
     }
     public enum SystemEnum {
+        None = 0,
         Corp = 1,
         User = 2,
         Admin = 3,
@@ -694,6 +695,7 @@ namespace DbEnt {
         Site = 6,
         Hr = 7,
         MobileService = 8,
+        S4 = 9,
     }
     public enum TransferStatusEnum {
         NotExists = 0,

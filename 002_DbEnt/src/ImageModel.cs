@@ -1,6 +1,5 @@
 using System.Web;
 using MyCmn;
-using MyJson;
 using MyOql;
 
 namespace DbEnt

@@ -120,6 +120,7 @@ namespace DbEnt
 	[Flags]
 	public enum CityLevelEnum
 	{
+		None = 0,
 		Province = 1,
 		City = 2,
 		County = 4,

@@ -7,7 +7,6 @@
 using System;
 using MyOql;
 using System.Linq.Expressions;
-using System.Tool;
 using MyCmn;
 
 namespace DbEnt

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Text;
+using System.Web;
 
 namespace MyCmn
 {
@@ -59,6 +60,28 @@ namespace MyCmn
             {
                 return reader.ReadToEnd();
             }
+        }
+
+        /// <summary>
+        /// "~/" 开头的地址转为站点内的绝对路径
+        /// </summary>
+        public static string ResolveUrl(string Url)
+        {
+            if (Url.HasNoValue() || !Url.StartsWith("~")) return Url;
+            var root = HttpRuntime.AppDomainAppVirtualPath ?? "/";
+            return root.TrimEnd('/') + "/" + Url.Substring(1).TrimStart('/');
+        }
+
+        /// <summary>
+        /// 带协议与主机的完整地址, 主机取自当前请求
+        /// </summary>
+        public static string GetFullUrl(string Url)
+        {
+            if (Url.HasNoValue() || Url.Contains("://")) return Url;
+            Url = ResolveUrl(Url);
+            var context = HttpContext.Current;
+            if (context == null || context.Request == null) return Url;
+            return context.Request.Url.GetLeftPart(UriPartial.Authority) + (Url.StartsWith("/") ? "" : "/") + Url;
         }
     }
 }

@@ -1621,7 +1621,7 @@ namespace MyCmn
         /// <typeparam name="T"></typeparam>
         /// <param name="value"></param>
         /// <returns></returns>
-        public static T As<T>(object value)
+        public static T As<T>(this object value)
         {
             var retType = typeof(T);
             var retValue = AsType(retType, value);
