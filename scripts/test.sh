@@ -7,6 +7,7 @@ if ! command -v mono >/dev/null 2>&1; then
     DEBIAN_FRONTEND=noninteractive apt-get install -y mono-complete libmono-system-web-mvc3.0-cil
 fi
 bash scripts/start-activemq.sh
+bash scripts/start-mariadb.sh
 export MONO_IOMAP=all
 out=$(mktemp)
 set +e

@@ -17,7 +17,7 @@ namespace DbEnt
 		SimpleColumn id;
 		SimpleColumn keyID;
 		SimpleColumn lang;
-		SimpleColumn value;
+		SimpleColumn _value;
         
         public ResValueRule() : base("ResValue")
         {
@@ -55,8 +55,8 @@ namespace DbEnt
 		[DataMember]
 		public SimpleColumn Value
         {
-            get { return value; }
-            private set { value = value; }
+            get { return _value; }
+            private set { _value = value; }
         }
 
 		public override SimpleColumn[] GetColumns()

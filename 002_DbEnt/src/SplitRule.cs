@@ -14,7 +14,7 @@ namespace DbEnt
 	[DataContract()]
 	public sealed class SplitRule : RuleBase, IFunctionRule
     {
-		SimpleColumn value;
+		SimpleColumn _value;
 		[DataMember]
 		string _Val;
         
@@ -44,8 +44,8 @@ namespace DbEnt
 		[DataMember]
 		public SimpleColumn Value
         {
-            get { return value; }
-            private set { value = value; }
+            get { return _value; }
+            private set { _value = value; }
         }
 
 		public override SimpleColumn[] GetColumns()

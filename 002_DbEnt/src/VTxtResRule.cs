@@ -16,7 +16,7 @@ namespace DbEnt
     {
 		SimpleColumn key;
 		SimpleColumn lang;
-		SimpleColumn value;
+		SimpleColumn _value;
         
         public VTxtResRule() : base("VTxtRes")
         {
@@ -45,8 +45,8 @@ namespace DbEnt
 		[DataMember]
 		public SimpleColumn Value
         {
-            get { return value; }
-            private set { value = value; }
+            get { return _value; }
+            private set { _value = value; }
         }
 
 		public override SimpleColumn[] GetColumns()
