@@ -42,12 +42,12 @@ namespace MyCmn
         }
 
         /// <summary>
-        /// 分隔,去除空项.
+        /// 分隔; 相邻的分隔符之间是空项. null 为空数组.
         /// </summary>
         public static string[] MySplit(this string Value, params char[] Seps)
         {
-            if (string.IsNullOrEmpty(Value)) return new string[0];
-            return Value.Split(Seps, StringSplitOptions.RemoveEmptyEntries);
+            if (Value == null) return new string[0];
+            return Value.Split(Seps);
         }
 
         public static string[] Split(string Value, string Sep)

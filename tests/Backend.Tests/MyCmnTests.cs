@@ -13,10 +13,12 @@ namespace Backend.Tests
     public class MyCmnTests
     {
         [Fact]
-        public void MySplitDropsEmptyPieces()
+        public void MySplitKeepsTheEmptyPiecesBetweenSeparators()
         {
-            Assert.Equal(new[] { "河北", "石家庄" }, MyString.MySplit("河北省石家庄市", '省', '市'));
-            Assert.Empty("".MySplit(';'));
+            Assert.Equal(new[] { "河北", "石家庄", "" }, MyString.MySplit("河北省石家庄市", '省', '市'));
+            Assert.Equal(new[] { "" }, "".MySplit(';'));
+            Assert.Empty(((string)null).MySplit(';'));
+            Assert.Equal(new[] { 2, 36, 0 }, DbEnt.dbr.GetIdsFromWbs(",2,36,"));
         }
 
         [Fact]
