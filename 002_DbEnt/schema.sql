@@ -488,3 +488,8 @@ CREATE TABLE `S_System_Track` (
   PRIMARY KEY (`Id`)
 );
 
+-- Views
+
+CREATE VIEW `VTxtRes` AS
+  SELECT k.`Key`, v.`Lang`, v.`Value` FROM `S_ResKey` k JOIN `S_ResValue` v ON v.`KeyID` = k.`Id`;
+

@@ -43,10 +43,12 @@ namespace MyCmn
         }
 
         /// <summary>
-        /// 位标志值包含的各个定义的值
+        /// 位标志值包含的各个定义的值; 不是位标志的枚举只有这个值本身
         /// </summary>
         public static IEnumerable<int> GetEnumList(Type EnumType, int Flags)
         {
+            if (!EnumType.IsDefined(typeof(FlagsAttribute), false))
+                return Enum.IsDefined(EnumType, Enum.ToObject(EnumType, Flags)) ? new[] { Flags } : new int[0];
             return Enum.GetValues(EnumType).Cast<object>().Select(o => Convert.ToInt32(o))
                 .Where(o => o == Flags || (o != 0 && (Flags & o) == o)).Distinct();
         }
