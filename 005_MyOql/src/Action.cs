@@ -75,9 +75,9 @@ namespace MyOql
         public RuleBase CurrentRule { get; set; }
 
         /// <summary>
-        /// 条件
+        /// 条件, 开始时是空条件, 事件处理可以就地改写它
         /// </summary>
-        public WhereClip DbWhere { get; set; }
+        public WhereClip DbWhere { get; set; } = new WhereClip();
 
         /// <summary>
         /// 事件间传递的数据

@@ -27,7 +27,9 @@ namespace MyOql
         /// </summary>
         public static DatabaseEnum GetDatabaseType(string DbName)
         {
-            var conn = ConfigurationManager.ConnectionStrings[DbName];
+            // A name with # (按公司分库) stands for the connections whose names have a number there.
+            var conn = ConfigurationManager.ConnectionStrings[DbName] ?? ConfigurationManager.ConnectionStrings.Cast<ConnectionStringSettings>()
+                .FirstOrDefault(o => DbName.AsString("").Contains("#") && Regex.IsMatch(o.Name, "^" + Regex.Escape(DbName).Replace("\\#", "#").Replace("#", "\\d+") + "$"));
             if (conn != null && conn.ProviderName.AsString("").IndexOf("MySql", StringComparison.OrdinalIgnoreCase) >= 0)
                 return DatabaseEnum.MySql;
             return DatabaseEnum.SqlServer;

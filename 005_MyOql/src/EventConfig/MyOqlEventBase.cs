@@ -360,8 +360,8 @@ namespace MyOql.EventConfig
             }
             if (myPower.ContainsKey(Entity.GetDbName()) == false)
             {
-                //不允许，不要记录
-                where.Query = new ConstColumn(1);
+                //不允许，不要记录: 0 > 0 不成立
+                where.Query = new ConstColumn(0);
                 where.Operator = SqlOperator.Greater;
                 where.SetValue(0);
                 where.Linker = SqlOperator.Default;
@@ -377,8 +377,8 @@ namespace MyOql.EventConfig
                 {
                     if (!myPower[Entity.GetDbName()].ToPositions().Contains(ValueProc.AsInt(Id)))
                     {
-                        //不允许，不要记录
-                        where.Query = new ConstColumn(1);
+                        //不允许，不要记录: 0 > 0 不成立
+                        where.Query = new ConstColumn(0);
                         where.Operator = SqlOperator.Greater;
                         where.SetValue(0);
                         where.Linker = SqlOperator.Default;

@@ -1,0 +1,133 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Web;
+using System.Web.SessionState;
+using DbEnt;
+using MyCmn;
+using MyOql;
+using Xunit;
+
+
+namespace Backend.Tests
+{
+    /// <summary>
+    /// The session user on an ASP.NET HttpContext with a session, as the web application hands it in, and the row
+    /// powers that MyOqlEvent applies once that application registers it as dbo.Event.
+    /// </summary>
+    public class SessionTests
+    {
+        public SessionTests() { Hosts.FreePort(); }
+
+        /// <summary>
+        /// A request with a session holding the Envoy, as the web application sets it up after login.
+        /// </summary>
+        static HttpContext Request(Envoy envoy)
+        {
+            var context = new HttpContext(new HttpRequest("", "http://127.0.0.1:8080/hr/", ""), new HttpResponse(new StringWriter()));
+            var session = new HttpSessionStateContainer("s1", new SessionStateItemCollection(), new HttpStaticObjectsCollection(), 20, true,
+                HttpCookieMode.UseCookies, SessionStateMode.InProc, false);
+            SessionStateUtility.AddHttpSessionStateToContext(context, session);
+            if (envoy != null) context.Session["Envoy"] = envoy;
+            return context;
+        }
+
+        static T With<T>(HttpContext context, Func<T> func)
+        {
+            var old = HttpContext.Current;
+            HttpContext.Current = context;
+            try { return func(); }
+            finally { HttpContext.Current = old; }
+        }
+
+        [Fact]
+        public void TheSessionUserAndTheCorpScope()
+        {
+            DbTests.Sql("DELETE FROM P_SystemRole");
+            DbTests.Insert(dbr.SystemRole, new { Id = 1, Name = "mine", CorpID = 2 });
+            DbTests.Insert(dbr.SystemRole, new { Id = 2, Name = "theirs", CorpID = 3 });
+            var envoy = new Envoy { UserID = 5, CorpID = 2, LoginName = "zs", Name = "张三", LoginType = LoginTypeEnum.Corp, IsCorpAdmin = true };
+            var ctx = Request(envoy);
+            With(ctx, () =>
+            {
+                Assert.Equal(5, me.UserID);
+                Assert.Equal(2, me.CorpID);
+                Assert.Equal("zs", me.LoginName);
+                Assert.True(me.IsLogin());
+                Assert.True(me.IsCorpAdmin());
+                Assert.Equal("2", dbr.CurrentCorpId);
+                Assert.Equal("mine", dbr.My_SystemRole.FindNameById(1));
+                Assert.Null(dbr.My_SystemRole.FindById(2));
+                ctx.Items["CorpID"] = 3;
+                Assert.Equal("theirs", dbr.My_SystemRole.FindNameById(2));
+                return 0;
+            });
+
+            var anonymous = Request(null);
+            With(anonymous, () =>
+            {
+                Assert.False(me.IsLogin());
+                Assert.Throws<GodError>(() => dbr.CurrentCorpId);
+                Assert.Equal(290, anonymous.Response.StatusCode);
+                using (new MyRunTimeScope(MyRuntimeEnum.NoSso))
+                {
+                    Assert.True(AppRuntime.ContainsMyRuntimeScope(MyRuntimeEnum.NoSso));
+                    Assert.Equal(0, me.UserID);
+                }
+                Assert.False(AppRuntime.ContainsMyRuntimeScope(MyRuntimeEnum.NoSso));
+                return 0;
+            });
+
+            Assert.Equal("2,5,1", new UserDataTicket(LoginTypeEnum.Corp, LoginClientType.Web, 5, true).ToString());
+            var ticket = new UserDataTicket("1,5,0");
+            Assert.Equal(5, ticket.UserID);
+            Assert.False(ticket.Remember);
+            Assert.Equal(0, new UserDataTicket("1,5").UserID);
+            var user = (SystemUser)System.ComponentModel.TypeDescriptor.GetConverter(typeof(SystemUser)).ConvertFrom("C12");
+            Assert.Equal(LoginTypeEnum.Corp, user.System);
+            Assert.Equal(12, user.Id);
+            Assert.Equal("C12", System.ComponentModel.TypeDescriptor.GetConverter(typeof(SystemUser)).ConvertTo(user, typeof(string)));
+        }
+
+        [Fact]
+        public void RowPowersCorpConnectionsAndTheSqlLog()
+        {
+            DbTests.Sql("DELETE FROM S_SysAnnex");
+            foreach (var id in new[] { 1, 2, 3 }) DbTests.Insert(dbr.SysAnnex, new { Id = id, Name = "f" + id });
+            DbTests.Sql("DELETE FROM S_Job");
+            DbTests.Insert(dbr.PlatForm.Job, new { Id = 1, Name = "工程师" });
+            var power = new PowerJson();
+            power.Row.View["S_SysAnnex"] = new MyBigInt(1, 3);
+            var withPower = Request(new Envoy { UserID = 5, CorpID = 200001, LoginName = "zs", LoginType = LoginTypeEnum.Corp, Power = power });
+            var other = new PowerJson();
+            other.Row.View["S_Annex"] = new MyBigInt(1);
+            var withoutPower = Request(new Envoy { UserID = 6, CorpID = 100001, LoginName = "ls", LoginType = LoginTypeEnum.Corp, Power = other });
+            if (File.Exists("Log/MyOql.log")) File.Delete("Log/MyOql.log");
+
+            dbo.Event = MyOqlEvent.GetInstance();
+            try
+            {
+                With(withPower, () =>
+                {
+                    Assert.Equal("f1", dbr.SysAnnex.FindNameById(1));
+                    Assert.Null(dbr.SysAnnex.FindById(2));
+                    Assert.Equal(new[] { 1, 3 }, dboSelect.Select(dbr.SysAnnex).ToEntityList(o => o._).Select(o => o.Id));
+                    Assert.Equal("工程师", dbr.PlatForm.Job.FindNameById(1));
+                    Assert.Equal(1, dbr.Annex.DeleteById(9) + 1);
+                    return 0;
+                });
+                With(withoutPower, () =>
+                {
+                    Assert.Null(dbr.SysAnnex.FindById(1));
+                    Assert.Empty(dboSelect.Select(dbr.SysAnnex).ToEntityList(o => o._));
+                    Assert.ThrowsAny<Exception>(() => dbr.PlatForm.Job.FindById(1));
+                    return 0;
+                });
+            }
+            finally { dbo.Event = null; }
+            Assert.Equal("f2", dbr.SysAnnex.FindNameById(2));
+            Assert.Contains("DELETE FROM `S_Annex` WHERE `Id` = @p0 ; @p0=9", File.ReadAllText("Log/MyOql.log"));
+            Assert.DoesNotContain("SELECT", File.ReadAllText("Log/MyOql.log"));
+        }
+    }
+}
