@@ -26,6 +26,8 @@ namespace Backend.Tests
                 DbTests.Sql("INSERT INTO S_ResValue (Id, KeyID, Lang, Value) VALUES (@a0, @a0, 2, @a1)", id, kv[1]);
                 id++;
             }
+            // The texts are cached for an hour once read; an earlier test may have read them before they were put in.
+            System.Runtime.Caching.MemoryCache.Default.Remove("VTxtRes_LoadRes");
         }
 
         [Fact]
