@@ -50,7 +50,8 @@ namespace Backend.Tests
         [Fact]
         public void EveryTableRuleFindsAndDeletesById()
         {
-            var rules = new dbr().GetMyOqlEntitys().Values.Where(o => o is ITableRule && o.GetType().GetMethod("FindById") != null).ToList();
+            // Rules kept per corp (config Type "Corp") need a signed-in corp: SessionTests runs one.
+            var rules = new dbr().GetMyOqlEntitys().Values.Where(o => o is ITableRule && o.GetType().GetMethod("FindById") != null && o.GetConfig().Type != "Corp").ToList();
             Assert.True(rules.Count >= 30, rules.Count.ToString());
             foreach (var rule in rules)
             {
