@@ -493,3 +493,87 @@ CREATE TABLE `S_System_Track` (
 CREATE VIEW `VTxtRes` AS
   SELECT k.`Key`, v.`Lang`, v.`Value` FROM `S_ResKey` k JOIN `S_ResValue` v ON v.`KeyID` = k.`Id`;
 
+-- Procedures. A MySql procedure has no return value: the ones called for an int select it as their first value.
+-- A login account (P_LoginUser) is disabled once it has had 5 wrong passwords in a row.
+
+DELIMITER //
+
+-- 企业账号或管理员账号登录: the user row for a right name and password of an account that is not disabled; no row for a
+-- wrong account (ErrCode 0), a wrong password (ErrCode 2, counted) or a disabled account (ErrCode 3).
+CREATE PROCEDURE `P_Login`(IN `LoginName` VARCHAR(50), IN `PassWord` VARCHAR(50))
+BEGIN
+  DECLARE uid INT;
+  DECLARE pwd VARCHAR(50);
+  DECLARE errs INT;
+  SELECT l.`UserID`, l.`Password`, l.`ErrorLoginTimes` INTO uid, pwd, errs FROM `P_LoginUser` l WHERE l.`LoginName` = `LoginName` LIMIT 1;
+  IF uid IS NOT NULL AND errs < 5 THEN
+    IF pwd = `PassWord` THEN
+      UPDATE `P_LoginUser` SET `ErrorLoginTimes` = 0, `LastLoginAt` = NOW(3) WHERE `UserID` = uid;
+      SELECT * FROM `P_User` WHERE `Id` = uid;
+    ELSE
+      UPDATE `P_LoginUser` SET `ErrorLoginTimes` = `ErrorLoginTimes` + 1 WHERE `UserID` = uid;
+    END IF;
+  END IF;
+END //
+
+-- 企业后台登录: as P_Login, for the accounts of a corporation's users only.
+CREATE PROCEDURE `P_CorpLogin`(IN `LoginName` VARCHAR(50), IN `PassWord` VARCHAR(50))
+BEGIN
+  DECLARE uid INT;
+  DECLARE pwd VARCHAR(50);
+  DECLARE errs INT;
+  SELECT l.`UserID`, l.`Password`, l.`ErrorLoginTimes` INTO uid, pwd, errs
+    FROM `P_LoginUser` l JOIN `P_User` u ON u.`Id` = l.`UserID` WHERE l.`LoginName` = `LoginName` AND u.`CorpID` > 0 LIMIT 1;
+  IF uid IS NOT NULL AND errs < 5 THEN
+    IF pwd = `PassWord` THEN
+      UPDATE `P_LoginUser` SET `ErrorLoginTimes` = 0, `LastLoginAt` = NOW(3) WHERE `UserID` = uid;
+      SELECT * FROM `P_User` WHERE `Id` = uid;
+    ELSE
+      UPDATE `P_LoginUser` SET `ErrorLoginTimes` = `ErrorLoginTimes` + 1 WHERE `UserID` = uid;
+    END IF;
+  END IF;
+END //
+
+-- 账号登录切换: LoginUserID, the back-office account to switch to, is left out by the caller, so there is no account
+-- and no row.
+CREATE PROCEDURE `P_UserLogin`()
+BEGIN
+  SELECT u.* FROM `P_User` u JOIN `P_LoginUser` l ON l.`UserID` = u.`Id` WHERE l.`UserID` IS NULL;
+END //
+
+-- 清理资源: removes the resource values whose key is gone and the keys that have no value; the count removed.
+CREATE PROCEDURE `P_ClearRes`()
+BEGIN
+  DECLARE n INT DEFAULT 0;
+  DELETE FROM `S_ResValue` WHERE `KeyID` NOT IN (SELECT `Id` FROM `S_ResKey`);
+  SET n = ROW_COUNT();
+  DELETE FROM `S_ResKey` WHERE `Id` NOT IN (SELECT `KeyID` FROM `S_ResValue` WHERE `KeyID` IS NOT NULL);
+  SELECT n + ROW_COUNT();
+END //
+
+-- 初始化企业信息: gives the corporation its administrator role when it has none; the count of roles added.
+CREATE PROCEDURE `P_InitCorpInfo`(IN `CorpID` INT)
+BEGIN
+  INSERT INTO `P_SystemRole` (`Name`, `CorpID`)
+    SELECT '管理员', `CorpID` FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM `P_SystemRole` r WHERE r.`CorpID` = `CorpID`);
+  SELECT ROW_COUNT();
+END //
+
+-- 创建变表: the table <VarTable>_<VarValue> shaped like VarTable (VarName names the variable, e.g. Corp); 1 when it
+-- was created, 0 when it was there.
+CREATE PROCEDURE `S_CreateVarTable`(IN `VarTable` VARCHAR(100), IN `VarName` VARCHAR(50), IN `VarValue` VARCHAR(50))
+BEGIN
+  DECLARE existed INT;
+  SELECT COUNT(*) INTO existed FROM information_schema.TABLES
+    WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = CONCAT(`VarTable`, '_', `VarValue`);
+  IF existed = 0 THEN
+    SET @sql = CONCAT('CREATE TABLE `', REPLACE(CONCAT(`VarTable`, '_', `VarValue`), '`', ''), '` LIKE `', REPLACE(`VarTable`, '`', ''), '`');
+    PREPARE stmt FROM @sql;
+    EXECUTE stmt;
+    DEALLOCATE PREPARE stmt;
+  END IF;
+  SELECT IF(existed = 0, 1, 0);
+END //
+
+DELIMITER ;
+

@@ -174,7 +174,12 @@ namespace MyOql.Core
                 {
                     cmd.CommandText = action.RunCommand.CommandText;
                     if (action is ProcClip) cmd.CommandType = CommandType.StoredProcedure;
-                    foreach (var p in action.RunCommand.Parameters) cmd.Parameters.Add(p);
+                    foreach (var p in action.RunCommand.Parameters)
+                    {
+                        // A MySql procedure has no return value: it gives its int as the first value it selects.
+                        if (action is ProcClip && db.Type == DatabaseEnum.MySql && p.Direction == ParameterDirection.ReturnValue) continue;
+                        cmd.Parameters.Add(p);
+                    }
                     conn.Open();
                     var ret = run(cmd);
                     cmd.Parameters.Clear();
@@ -206,11 +211,20 @@ namespace MyOql.Core
         /// </summary>
         public static int Execute(ActionClipBase action)
         {
+            var returnValue = action is ProcClip ? ((ProcClip)action).Parameters.FirstOrDefault(o => o.Direction == ParameterDirection.ReturnValue) : null;
             var n = Run(action, cmd =>
             {
-                var count = cmd.ExecuteNonQuery();
-                var ret = cmd.Parameters.Cast<DbParameter>().FirstOrDefault(o => o.Direction == ParameterDirection.ReturnValue);
-                return ret != null && !(ret.Value is DBNull) && ret.Value != null ? ret.Value.AsInt() : count;
+                int count;
+                if (returnValue != null && !cmd.Parameters.Contains(returnValue))
+                {
+                    using (var reader = cmd.ExecuteReader())
+                    {
+                        returnValue.Value = reader.Read() ? reader.GetValue(0) : DBNull.Value;
+                        count = reader.RecordsAffected;
+                    }
+                }
+                else count = cmd.ExecuteNonQuery();
+                return returnValue != null && !(returnValue.Value is DBNull) && returnValue.Value != null ? returnValue.Value.AsInt() : count;
             }, 0);
             if (action.Key == SqlKeyword.DELETE && dbo.Event != null && !action.ContainsConfig(ReConfigEnum.NoDboEvent)) dbo.Event.OnDeleted(action);
             return n;

@@ -230,5 +230,48 @@ namespace Backend.Tests
             Assert.Throws<GodError>(() => dbr.Hr.EmailRecordMd5(""));
             Assert.Equal('9', HrGroupClass.GetMd5FirstChar("abc"));
         }
+
+        [Fact]
+        public void StoredProcedures()
+        {
+            Sql("DELETE FROM P_LoginUser");
+            Sql("DELETE FROM P_User");
+            Insert(dbr.User, new { Id = 5, Name = "张三", CorpID = 2 });
+            Insert(dbr.User, new { Id = 6, Name = "李四", CorpID = 0 });
+            Insert(dbr.LoginUser, new { UserID = 5, LoginName = "zs", Password = "pw", ErrorLoginTimes = 0 });
+            Insert(dbr.LoginUser, new { UserID = 6, LoginName = "ls", Password = "pw", ErrorLoginTimes = 0 });
+
+            Assert.Equal("张三", dbr.PLogin("zs", "pw").Name);
+            Assert.Null(dbr.PLogin("nobody", "pw"));
+            Assert.Null(dbr.PLogin("zs", "wrong"));
+            Assert.Equal(1, dbr.LoginUser.FindByUserID(5).ErrorLoginTimes);
+            Assert.Equal("张三", dbr.PLogin("zs", "pw").Name);
+            Assert.Equal(0, dbr.LoginUser.FindByUserID(5).ErrorLoginTimes);
+            for (int i = 0; i < 5; i++) Assert.Null(dbr.PLogin("ls", "wrong"));
+            Assert.Null(dbr.PLogin("ls", "pw"));
+
+            Assert.Equal(5, dbr.PCorpLogin("zs", "pw").Id);
+            Sql("UPDATE P_LoginUser SET ErrorLoginTimes = 0");
+            Assert.Equal(6, dbr.PLogin("ls", "pw").Id);
+            Assert.Null(dbr.PCorpLogin("ls", "pw"));
+            Assert.Null(dbr.PUserLogin());
+
+            Sql("DELETE FROM S_ResValue");
+            Sql("DELETE FROM S_ResKey");
+            Sql("INSERT INTO S_ResKey (Id, `Key`) VALUES (1, 'a'), (2, 'b')");
+            Sql("INSERT INTO S_ResValue (Id, KeyID, Lang, Value) VALUES (1, 1, 2, 'A'), (2, 9, 2, 'orphan')");
+            Assert.Equal(2, dbr.PClearRes());
+            Assert.Equal(0, dbr.PClearRes());
+
+            Sql("DELETE FROM P_SystemRole");
+            Assert.Equal(1, dbr.PInitCorpInfo(7));
+            Assert.Equal(0, dbr.PInitCorpInfo(7));
+            Assert.Equal("管理员", dboSelect.SelectWhere(dbr.SystemRole, o => o.CorpID == 7).ToEntity(o => o._).Name);
+
+            Sql("DROP TABLE IF EXISTS S_Log_7");
+            Assert.Equal(1, dbr.SCreateVarTable("S_Log", "Corp", "7"));
+            Assert.Equal(0, dbr.SCreateVarTable("S_Log", "Corp", "7"));
+            Sql("INSERT INTO S_Log_7 (Id, Msg) VALUES (1, 'x')");
+        }
     }
 }
