@@ -577,3 +577,22 @@ END //
 
 DELIMITER ;
 
+-- Functions that MyEnt's SQL helpers call in queries (MySql names, without the dbo. prefix)
+
+DELIMITER //
+
+-- 1 when the two times fall on the same day
+CREATE FUNCTION `F_IsSameDay`(`a` DATETIME(3), `b` DATETIME(3)) RETURNS INT DETERMINISTIC
+  RETURN IF(DATE(`a`) = DATE(`b`), 1, 0) //
+
+-- The Index-th item (from 1) of Value split by Sep; NULL past the last item
+CREATE FUNCTION `GetSplitItem`(`Value` VARCHAR(4000), `Sep` VARCHAR(10), `Index` INT) RETURNS VARCHAR(4000) DETERMINISTIC
+  RETURN IF(`Index` < 1 OR `Index` > 1 + (CHAR_LENGTH(`Value`) - CHAR_LENGTH(REPLACE(`Value`, `Sep`, ''))) / CHAR_LENGTH(`Sep`), NULL,
+            SUBSTRING_INDEX(SUBSTRING_INDEX(`Value`, `Sep`, `Index`), `Sep`, -1)) //
+
+-- 1 when the two numbers agree to six decimal places
+CREATE FUNCTION `EqualFloat`(`a` DOUBLE, `b` DOUBLE) RETURNS INT DETERMINISTIC
+  RETURN IF(ABS(`a` - `b`) < 0.000001, 1, 0) //
+
+DELIMITER ;
+

@@ -211,7 +211,7 @@ namespace MyOql
                 var row = new MyOqlRow();
                 for (int i = 0; i < cols.Length && i < reader.FieldCount; i++)
                 {
-                    row[cols[i].Name] = reader.IsDBNull(i) ? null : reader.GetValue(i);
+                    row[reader.GetName(i)] = reader.IsDBNull(i) ? null : reader.GetValue(i);
                 }
                 set.Rows.Add(row);
                 return true;
@@ -377,7 +377,10 @@ namespace MyOql
         public static SelectClip<T> Select<T>(this T Rule, Func<T, ColumnClip> Columns) where T : RuleBase
         {
             var ret = new SelectClip<T>(Rule);
-            ret.Columns.Add(Columns(Rule));
+            using (dbo.SetCurrentAction(ret))
+            {
+                ret.Columns.Add(Columns(Rule));
+            }
             return ret;
         }
 

@@ -100,13 +100,23 @@ namespace MyOql.Core
             public string Select(SelectClip select)
             {
                 var rule = select.CurrentRule;
-                var cols = select.GetSelectColumns().Select(o => Column(o) + " AS " + Provider.Quote(o.Name));
+                var cols = select.GetSelectColumns().Select(o => Column(o) + " AS " + Provider.Quote(Alias(o)));
                 var top = select.TakeCount > 0 && Provider.Type == DatabaseEnum.SqlServer ? "TOP " + select.TakeCount + " " : "";
                 var sql = "SELECT " + top + string.Join(", ", cols) + " FROM " + Table(rule);
                 var where = Where(WhereOf(select));
                 if (where.HasValue()) sql += " WHERE " + where;
                 if (select.TakeCount > 0 && Provider.Type == DatabaseEnum.MySql) sql += " LIMIT " + select.TakeCount;
                 return sql;
+            }
+
+            /// <summary>
+            /// 列在结果中的名字: 表达式列用它参数的名字
+            /// </summary>
+            public static string Alias(ColumnClip col)
+            {
+                if (col is EmbattleColumn emb && emb.Items.Any()) return Alias(emb.Items[0]);
+                if (col.Name.HasValue()) return col.Name;
+                return col is RawColumn raw && !(raw.Parameter is null) ? Alias(raw.Parameter) : "Column";
             }
 
             public string Table(RuleBase rule)

@@ -129,5 +129,62 @@ namespace Backend.Tests
             Assert.Contains("DELETE FROM `S_Annex` WHERE `Id` = @p0 ; @p0=9", File.ReadAllText("Log/MyOql.log"));
             Assert.DoesNotContain("SELECT", File.ReadAllText("Log/MyOql.log"));
         }
+
+        [Fact]
+        public void SqlHelpersInsideQueries()
+        {
+            DbTests.Sql("DELETE FROM S_City");
+            DbTests.Insert(dbr.City, new { Id = 3, Pid = 0, Wbs = "", Name = "河北", Level = 1 });
+            DbTests.Insert(dbr.City, new { Id = 4, Pid = 3, Wbs = ",3,", Name = "石家庄", Level = 2 });
+            DbTests.Insert(dbr.City, new { Id = 5, Pid = 4, Wbs = ",3,4,", Name = "长安区", Level = 3 });
+            var names = dboSelect.Select(dbr.City, o => o.Name.JoinStr()).ToMyOqlSet().Rows.Single()["Name"].AsString();
+            Assert.Equal(new[] { "河北", "石家庄", "长安区" }, names.Split(',').OrderBy(o => o));
+            Assert.Equal("4", dboSelect.Select(dbr.City, o => o.Wbs.GetSplitItem(3)).Where(o => o.Id == 5).ToMyOqlSet().Rows.Single()["Wbs"].AsString());
+            Assert.Equal(3, dboSelect.SelectWhere(dbr.City, o => new ConstColumn(1.5f).DbEqualFloat(1.5f) == 1).ToEntityList(o => o._).Count);
+            Assert.Empty(dboSelect.SelectWhere(dbr.City, o => new ConstColumn(1.5f).DbEqualFloat(1.5001f) == 1).ToEntityList(o => o._));
+
+            DbTests.Sql("DELETE FROM S_Annex");
+            DbTests.Sql("DELETE FROM P_User");
+            DbTests.Insert(dbr.User, new { Id = 5, Name = "a", CorpID = 2 });
+            DbTests.Insert(dbr.User, new { Id = 6, Name = "b", CorpID = 3 });
+            DbTests.Insert(dbr.Annex, new { Id = 1, Ext = "jpg", CreateBy = 5, CreateAt = new DateTime(2019, 10, 12, 8, 0, 0) });
+            DbTests.Insert(dbr.Annex, new { Id = 2, Ext = "doc", CreateBy = 5, CreateAt = new DateTime(2019, 10, 13, 8, 0, 0) });
+            DbTests.Insert(dbr.Annex, new { Id = 3, Ext = "png", CreateBy = 6, CreateAt = new DateTime(2019, 10, 12, 9, 0, 0) });
+            Assert.Equal(new[] { 1, 3 }, dboSelect.SelectWhere(dbr.Annex, o => o.CreateAt.IsSameDay(new DateTime(2019, 10, 12, 23, 0, 0))).ToEntityList(o => o._).Select(o => o.Id));
+
+            Func<AnnexTypeEnum, int[]> annexes = type => dboSelect.Select(dbr.Annex).Where(o => type.GetAnnexTypeWhere()).ToEntityList(o => o._).Select(o => o.Id).ToArray();
+            With(Request(new Envoy { UserID = 5, CorpID = 2, LoginType = LoginTypeEnum.Corp }), () =>
+            {
+                Assert.Equal(new[] { 1, 3 }, annexes(AnnexTypeEnum.Img));
+                Assert.Equal(new[] { 1 }, annexes(AnnexTypeEnum.MyCorpImg));
+                Assert.Equal(new[] { 1, 2 }, annexes(AnnexTypeEnum.Self));
+                return 0;
+            });
+            With(Request(null), () =>
+            {
+                Assert.Empty(annexes(AnnexTypeEnum.MyImg));
+                return 0;
+            });
+        }
+
+        [Fact]
+        public void TreesFromAndToResultSets()
+        {
+            DbTests.Sql("DELETE FROM S_City");
+            DbTests.Insert(dbr.City, new { Id = 3, Pid = 0, Wbs = "", Name = "河北", Level = 1 });
+            DbTests.Insert(dbr.City, new { Id = 4, Pid = 3, Wbs = ",3,", Name = "石家庄", Level = 2 });
+            DbTests.Insert(dbr.City, new { Id = 6, Pid = 3, Wbs = ",3,", Name = "保定", Level = 2 });
+            DbTests.Insert(dbr.City, new { Id = 5, Pid = 4, Wbs = ",3,4,", Name = "长安区", Level = 3 });
+            var set = dboSelect.Select(dbr.City).ToMyOqlSet();
+            var tree = set.ToCommonTree("Id", "Pid");
+            var hebei = tree.Children.Single();
+            Assert.Equal("河北", hebei["Name"]);
+            Assert.Equal(new[] { "石家庄", "保定" }, hebei.Children.Select(o => o["Name"]));
+            Assert.Equal("长安区", hebei.Children[0].Children.Single()["Name"]);
+
+            var flat = hebei.ToMyOqlSetTree(dbr.City, o => o.Children);
+            Assert.Equal(new[] { "河北", "石家庄", "长安区", "保定" }, flat.Rows.Select(o => o["Name"]));
+            Assert.Equal("Name", flat.Columns.First(o => o.Name == "Name").DbName);
+        }
     }
 }
