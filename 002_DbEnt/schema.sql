@@ -596,3 +596,56 @@ CREATE FUNCTION `EqualFloat`(`a` DOUBLE, `b` DOUBLE) RETURNS INT DETERMINISTIC
 
 DELIMITER ;
 
+-- Functions that MyEnt's helpers call as dbo.<name> whatever the database: on MariaDB they live in the database dbo.
+CREATE DATABASE IF NOT EXISTS `dbo`;
+
+DELIMITER //
+
+-- How many levels two Wbs paths (",1,2,3,") share from the top
+CREATE FUNCTION `dbo`.`F_WbsSimilar`(`a` VARCHAR(2000), `b` VARCHAR(2000)) RETURNS INT DETERMINISTIC
+BEGIN
+  DECLARE i INT DEFAULT 1;
+  DECLARE x, y VARCHAR(2000);
+  SET a = TRIM(BOTH ',' FROM IFNULL(a, '')), b = TRIM(BOTH ',' FROM IFNULL(b, ''));
+  WHILE i <= 1 + CHAR_LENGTH(a) - CHAR_LENGTH(REPLACE(a, ',', '')) AND i <= 1 + CHAR_LENGTH(b) - CHAR_LENGTH(REPLACE(b, ',', '')) DO
+    SET x = SUBSTRING_INDEX(SUBSTRING_INDEX(a, ',', i), ',', -1), y = SUBSTRING_INDEX(SUBSTRING_INDEX(b, ',', i), ',', -1);
+    IF x = '' OR x <> y THEN RETURN i - 1; END IF;
+    SET i = i + 1;
+  END WHILE;
+  RETURN i - 1;
+END //
+
+-- Similarity of two texts from 0 to 1: one less the edit distance over the longer length (1 for two empty texts)
+CREATE FUNCTION `dbo`.`GetClrSimilar`(`a` VARCHAR(255), `b` VARCHAR(255)) RETURNS DOUBLE DETERMINISTIC
+BEGIN
+  DECLARE la, lb, i, j, cost, best INT;
+  DECLARE prev, cur VARCHAR(1024);
+  SET a = IFNULL(a, ''), b = IFNULL(b, ''), la = CHAR_LENGTH(a), lb = CHAR_LENGTH(b);
+  IF GREATEST(la, lb) = 0 THEN RETURN 1; END IF;
+  SET prev = '', j = 0;
+  WHILE j <= lb DO SET prev = CONCAT(prev, LPAD(j, 4, '0')), j = j + 1; END WHILE;
+  SET i = 1;
+  WHILE i <= la DO
+    SET cur = LPAD(i, 4, '0'), j = 1;
+    WHILE j <= lb DO
+      SET cost = IF(SUBSTRING(a, i, 1) = SUBSTRING(b, j, 1), 0, 1);
+      SET best = LEAST(SUBSTRING(prev, j * 4 + 1, 4) + 1, SUBSTRING(cur, (j - 1) * 4 + 1, 4) + 1, SUBSTRING(prev, (j - 1) * 4 + 1, 4) + cost);
+      SET cur = CONCAT(cur, LPAD(best, 4, '0')), j = j + 1;
+    END WHILE;
+    SET prev = cur, i = i + 1;
+  END WHILE;
+  RETURN 1 - SUBSTRING(prev, lb * 4 + 1, 4) / GREATEST(la, lb);
+END //
+
+DELIMITER ;
+
+-- Table functions. MariaDB has none: MyOql's MySql dialect reads the view named like the function, filtered on the
+-- columns named like its parameters.
+
+-- The systems a corporation has (the System of its roles, by SystemEnum's names) with each system's root menu (the
+-- S_Menu row with PID 0 whose Group is that name)
+CREATE VIEW `F_CorpSystems` AS
+  SELECT DISTINCT m.`Group` AS `System`, m.`Id`, r.`CorpID`
+  FROM `P_SystemRole` r
+  JOIN `S_Menu` m ON m.`PID` = 0 AND m.`Group` = ELT(r.`System`, 'Corp', 'User', 'Admin', 'Sys', 'Erp', 'Site', 'Hr', 'MobileService', 'S4');
+

@@ -17,6 +17,7 @@ if ! mariadb-admin ping >/dev/null 2>&1; then
 fi
 mariadb -uroot <<SQL
 DROP DATABASE IF EXISTS backend;
+DROP DATABASE IF EXISTS dbo;
 CREATE DATABASE backend CHARACTER SET utf8mb4;
 CREATE USER IF NOT EXISTS 'backend'@'localhost' IDENTIFIED BY 'backend';
 CREATE USER IF NOT EXISTS 'backend'@'127.0.0.1' IDENTIFIED BY 'backend';
@@ -24,3 +25,4 @@ GRANT ALL ON backend.* TO 'backend'@'localhost';
 GRANT ALL ON backend.* TO 'backend'@'127.0.0.1';
 SQL
 mariadb -uroot backend < "$here/../002_DbEnt/schema.sql"
+mariadb -uroot -e "GRANT EXECUTE ON dbo.* TO 'backend'@'localhost'; GRANT EXECUTE ON dbo.* TO 'backend'@'127.0.0.1';"

@@ -123,9 +123,13 @@ namespace MyOql.Core
             {
                 var fn = rule as IFunctionRule;
                 var name = Provider.Quote(rule.GetDbName());
-                if (fn != null)
+                if (fn != null && Provider.Type == DatabaseEnum.MySql)
+                    // MySql has no table functions: the view of that name, filtered on the parameters' columns
+                    name = "(SELECT * FROM " + name + " WHERE " + string.Join(" AND ", fn.GetParameters().Select(o => Provider.Quote(o) + " = " + Param(fn.GetParameterValue(o), DbType.Object))) + ")";
+                else if (fn != null)
                     name = rule.GetDbName() + "(" + string.Join(",", fn.GetParameters().Select(o => Param(fn.GetParameterValue(o), DbType.Object))) + ")";
                 var alias = rule.GetAlias();
+                if (fn != null && Provider.Type == DatabaseEnum.MySql && alias.HasNoValue()) alias = rule.GetName();
                 return alias.HasValue() && alias != rule.GetDbName() ? name + " AS " + Provider.Quote(alias) : name;
             }
         }

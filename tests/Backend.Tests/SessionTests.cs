@@ -186,5 +186,31 @@ namespace Backend.Tests
             Assert.Equal(new[] { "河北", "石家庄", "长安区", "保定" }, flat.Rows.Select(o => o["Name"]));
             Assert.Equal("Name", flat.Columns.First(o => o.Name == "Name").DbName);
         }
+
+        [Fact]
+        public void CorpSystemsAndTheDboFunctions()
+        {
+            DbTests.Sql("DELETE FROM P_SystemRole");
+            DbTests.Sql("DELETE FROM S_Menu");
+            DbTests.Insert(dbr.Menu, new { Id = 10, Pid = 0, Name = "招聘", Group = "Hr", Wbs = "" });
+            DbTests.Insert(dbr.Menu, new { Id = 11, Pid = 0, Name = "进销存", Group = "Erp", Wbs = "" });
+            DbTests.Insert(dbr.Menu, new { Id = 12, Pid = 10, Name = "简历", Group = "Hr", Wbs = ",10," });
+            DbTests.Insert(dbr.SystemRole, new { Id = 1, Name = "hr", CorpID = 2, System = (int)SystemEnum.Hr });
+            DbTests.Insert(dbr.SystemRole, new { Id = 2, Name = "hr2", CorpID = 2, System = (int)SystemEnum.Hr });
+            DbTests.Insert(dbr.SystemRole, new { Id = 3, Name = "erp", CorpID = 3, System = (int)SystemEnum.Erp });
+            var systems = dboSelect.Select(dbr.CorpSystems(2)).ToEntityList(o => o._);
+            Assert.Equal("Hr", systems.Single().System);
+            Assert.Equal(10, systems.Single().Id);
+            Assert.Empty(dboSelect.Select(dbr.CorpSystems(4)).ToEntityList(o => o._));
+
+            DbTests.Sql("DELETE FROM S_City");
+            DbTests.Insert(dbr.City, new { Id = 5, Pid = 4, Wbs = ",3,4,", Name = "长安区", Level = 3 });
+            DbTests.Insert(dbr.City, new { Id = 6, Pid = 3, Wbs = ",3,", Name = "长安县", Level = 3 });
+            var row = dboSelect.Select(dbr.City, o => o.Wbs.FWbsSimilar(",3,4,9,")).Where(o => o.Id == 5).ToMyOqlSet().Rows.Single();
+            Assert.Equal(2, row["Wbs"].AsInt());
+            Assert.Equal(new[] { 5 }, dboSelect.SelectWhere(dbr.City, o => o.Wbs.FWbsSimilar(o.Wbs) > 1).ToEntityList(o => o._).Select(o => o.Id));
+            var similar = dboSelect.Select(dbr.City, o => o.Name.GetClrSimilar("长安")).Where(o => o.Id == 5).ToMyOqlSet().Rows.Single();
+            Assert.Equal(2.0 / 3, similar["Name"].AsDouble(), 6);
+        }
     }
 }
