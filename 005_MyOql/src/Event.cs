@@ -41,10 +41,6 @@ namespace MyOql
 
         public virtual bool OnReading(ActionClipBase Context) { return All(Reading, Context); }
 
-        public virtual bool OnUpdating(ActionClipBase Context) { return All(Updating, Context); }
-
-        public virtual bool OnBulkInserting(ActionClipBase Context) { return All(BulkInserting, Context); }
-
         public virtual bool OnDeleting(ActionClipBase Context) { return All(Deleting, Context); }
 
         public virtual void OnDeleted(ActionClipBase Context)
