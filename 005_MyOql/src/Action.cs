@@ -139,7 +139,7 @@ namespace MyOql
         /// <summary>
         /// 当前规则的条件与规则的 DataWhere
         /// </summary>
-        protected WhereClip GetFullWhere()
+        internal WhereClip GetFullWhere()
         {
             return (CurrentRule.DataWhere == null ? null : CurrentRule.DataWhere.Clone() as WhereClip) & DbWhere;
         }

@@ -103,7 +103,7 @@ namespace MyOql.Core
                 var cols = select.GetSelectColumns().Select(o => Column(o) + " AS " + Provider.Quote(Alias(o)));
                 var top = select.TakeCount > 0 && Provider.Type == DatabaseEnum.SqlServer ? "TOP " + select.TakeCount + " " : "";
                 var sql = "SELECT " + top + string.Join(", ", cols) + " FROM " + Table(rule);
-                var where = Where(WhereOf(select));
+                var where = Where(select.GetFullWhere());
                 if (where.HasValue()) sql += " WHERE " + where;
                 if (select.TakeCount > 0 && Provider.Type == DatabaseEnum.MySql) sql += " LIMIT " + select.TakeCount;
                 return sql;
@@ -134,12 +134,6 @@ namespace MyOql.Core
             }
         }
 
-        static WhereClip WhereOf(ActionClipBase action)
-        {
-            var rule = action.CurrentRule;
-            return (rule.DataWhere == null ? null : rule.DataWhere.Clone() as WhereClip) & action.DbWhere;
-        }
-
         internal static MyCommand GetSelectSql(SelectClip select, DbProvider provider)
         {
             var b = new Builder { Provider = provider };
@@ -153,7 +147,7 @@ namespace MyOql.Core
             var b = new Builder { Provider = provider };
             var proc = action as ProcClip;
             if (proc != null) return new MyCommand { CommandText = action.CurrentRule.GetDbName(), Parameters = proc.Parameters };
-            var where = b.Where(WhereOf(action));
+            var where = b.Where(action.GetFullWhere());
             var sql = "DELETE FROM " + provider.Quote(action.CurrentRule.GetDbName()) + (where.HasValue() ? " WHERE " + where : "");
             return new MyCommand { CommandText = sql, Parameters = b.Parameters };
         }
