@@ -498,14 +498,17 @@ CREATE VIEW `VTxtRes` AS
 
 DELIMITER //
 
--- 企业账号或管理员账号登录: the user row for a right name and password of an account that is not disabled; no row for a
--- wrong account (ErrCode 0), a wrong password (ErrCode 2, counted) or a disabled account (ErrCode 3).
-CREATE PROCEDURE `P_Login`(IN `LoginName` VARCHAR(50), IN `PassWord` VARCHAR(50))
+-- The login of P_Login and P_CorpLogin: the user row for a right name and password of an account that is not disabled;
+-- no row for a wrong account (ErrCode 0), a wrong password (ErrCode 2, counted) or a disabled account (ErrCode 3).
+-- CorpOnly limits it to the accounts of a corporation's users.
+CREATE PROCEDURE `P_LoginAccount`(IN `LoginName` VARCHAR(50), IN `PassWord` VARCHAR(50), IN `CorpOnly` INT)
 BEGIN
   DECLARE uid INT;
   DECLARE pwd VARCHAR(50);
   DECLARE errs INT;
-  SELECT l.`UserID`, l.`Password`, l.`ErrorLoginTimes` INTO uid, pwd, errs FROM `P_LoginUser` l WHERE l.`LoginName` = `LoginName` LIMIT 1;
+  SELECT l.`UserID`, l.`Password`, l.`ErrorLoginTimes` INTO uid, pwd, errs
+    FROM `P_LoginUser` l JOIN `P_User` u ON u.`Id` = l.`UserID`
+    WHERE l.`LoginName` = `LoginName` AND (`CorpOnly` = 0 OR u.`CorpID` > 0) LIMIT 1;
   IF uid IS NOT NULL AND errs < 5 THEN
     IF pwd = `PassWord` THEN
       UPDATE `P_LoginUser` SET `ErrorLoginTimes` = 0, `LastLoginAt` = NOW(3) WHERE `UserID` = uid;
@@ -516,23 +519,13 @@ BEGIN
   END IF;
 END //
 
--- 企业后台登录: as P_Login, for the accounts of a corporation's users only.
+-- 企业账号或管理员账号登录
+CREATE PROCEDURE `P_Login`(IN `LoginName` VARCHAR(50), IN `PassWord` VARCHAR(50))
+  CALL `P_LoginAccount`(`LoginName`, `PassWord`, 0) //
+
+-- 企业后台登录: for the accounts of a corporation's users only
 CREATE PROCEDURE `P_CorpLogin`(IN `LoginName` VARCHAR(50), IN `PassWord` VARCHAR(50))
-BEGIN
-  DECLARE uid INT;
-  DECLARE pwd VARCHAR(50);
-  DECLARE errs INT;
-  SELECT l.`UserID`, l.`Password`, l.`ErrorLoginTimes` INTO uid, pwd, errs
-    FROM `P_LoginUser` l JOIN `P_User` u ON u.`Id` = l.`UserID` WHERE l.`LoginName` = `LoginName` AND u.`CorpID` > 0 LIMIT 1;
-  IF uid IS NOT NULL AND errs < 5 THEN
-    IF pwd = `PassWord` THEN
-      UPDATE `P_LoginUser` SET `ErrorLoginTimes` = 0, `LastLoginAt` = NOW(3) WHERE `UserID` = uid;
-      SELECT * FROM `P_User` WHERE `Id` = uid;
-    ELSE
-      UPDATE `P_LoginUser` SET `ErrorLoginTimes` = `ErrorLoginTimes` + 1 WHERE `UserID` = uid;
-    END IF;
-  END IF;
-END //
+  CALL `P_LoginAccount`(`LoginName`, `PassWord`, 1) //
 
 -- 账号登录切换: LoginUserID, the back-office account to switch to, is left out by the caller, so there is no account
 -- and no row.
