@@ -56,19 +56,20 @@ namespace MyOql.Core
                 {
                     var col = Column(where.Query);
                     var value = where.Value;
+                    Func<object, string> param = o => Param(Convert(where.Query, o), where.Query.DbType);
                     switch (where.Operator)
                     {
                         case SqlOperator.Equal:
-                            sb.Append(value == null ? col + " IS NULL" : col + " = " + Param(Convert(where.Query, value), where.Query.DbType));
+                            sb.Append(value == null ? col + " IS NULL" : col + " = " + param(value));
                             break;
                         case SqlOperator.NotEqual:
-                            sb.Append(value == null ? col + " IS NOT NULL" : col + " <> " + Param(Convert(where.Query, value), where.Query.DbType));
+                            sb.Append(value == null ? col + " IS NOT NULL" : col + " <> " + param(value));
                             break;
                         case SqlOperator.Greater:
-                            sb.Append(col + " > " + Param(Convert(where.Query, value), where.Query.DbType));
+                            sb.Append(col + " > " + param(value));
                             break;
                         case SqlOperator.Less:
-                            sb.Append(col + " < " + Param(Convert(where.Query, value), where.Query.DbType));
+                            sb.Append(col + " < " + param(value));
                             break;
                         case SqlOperator.BitContains:
                             var p = Param(value, DbType.Int64);
@@ -82,7 +83,7 @@ namespace MyOql.Core
                                 break;
                             }
                             var items = (value as IEnumerable ?? new object[0]).Cast<object>().ToList();
-                            sb.Append(items.Any() ? col + " IN (" + string.Join(",", items.Select(o => Param(Convert(where.Query, o), where.Query.DbType))) + ")" : "1=0");
+                            sb.Append(items.Any() ? col + " IN (" + string.Join(",", items.Select(param)) + ")" : "1=0");
                             break;
                         default:
                             throw new GodError("MyOql: 不支持的运算 " + where.Operator);
@@ -153,12 +154,20 @@ namespace MyOql.Core
         }
 
         /// <summary>
+        /// dbo.Event 已注册且此操作没有 NoDboEvent
+        /// </summary>
+        static bool EventOn(ActionClipBase action)
+        {
+            return dbo.Event != null && !action.ContainsConfig(ReConfigEnum.NoDboEvent);
+        }
+
+        /// <summary>
         /// 事件: 返回 false 时不执行
         /// </summary>
         static bool Before(ActionClipBase action)
         {
             var ev = dbo.Event;
-            if (ev == null || action.IsSkipPower || action.ContainsConfig(ReConfigEnum.NoDboEvent)) return true;
+            if (!EventOn(action) || action.IsSkipPower) return true;
             if (!ev.OnCreating(action)) return false;
             switch (action.Key)
             {
@@ -176,7 +185,7 @@ namespace MyOql.Core
                 var db = action.CurrentRule.GetDataBase();
                 var provider = dbo.GetDbProvider(db.Type);
                 action.RunCommand = Generate(action, provider);
-                if (dbo.Event != null && !action.ContainsConfig(ReConfigEnum.NoDboEvent)) dbo.Event.OnGenerateSqled(db, action);
+                if (EventOn(action)) dbo.Event.OnGenerateSqled(db, action);
                 using (var conn = action.CurrentRule.GetDbConnection())
                 using (var cmd = conn.CreateCommand())
                 {
@@ -234,7 +243,7 @@ namespace MyOql.Core
                 else count = cmd.ExecuteNonQuery();
                 return returnValue != null && !(returnValue.Value is DBNull) && returnValue.Value != null ? returnValue.Value.AsInt() : count;
             }, 0);
-            if (action.Key == SqlKeyword.DELETE && dbo.Event != null && !action.ContainsConfig(ReConfigEnum.NoDboEvent)) dbo.Event.OnDeleted(action);
+            if (action.Key == SqlKeyword.DELETE && EventOn(action)) dbo.Event.OnDeleted(action);
             return n;
         }
     }

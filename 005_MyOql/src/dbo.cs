@@ -167,7 +167,7 @@ namespace MyOql
         public ParameterExpression GetParameterExpression(DbType DbType, object Value, string Name)
         {
             var p = Factory.CreateParameter();
-            p.ParameterName = (Type == DatabaseEnum.MySql ? "@" : "@") + Name;
+            p.ParameterName = "@" + Name;
             p.DbType = Enum.IsDefined(typeof(DbType), DbType) ? DbType : DbType.String;
             p.Value = Value ?? DBNull.Value;
             return new ParameterExpression { Parameter = p };
