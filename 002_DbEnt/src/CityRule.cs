@@ -376,8 +376,8 @@ if (Id==0) return 0;
 			info.CityID = pids[1].AsInt();
 
 			var p = MyCache.GetCitys().Where((r, t) => r[t.Id].AsString("").IsIn(pids)).Rows;
-			info.ProvinceName = p[0]["ShortName"].AsString("");
-			info.CityName = p[1]["ShortName"].AsString("");
+			info.ProvinceName = p[0][dbr.City.Name].AsString("");
+			info.CityName = p[1][dbr.City.Name].AsString("");
 		}
 		else if (pids.Length == 3)
 		{
@@ -389,9 +389,9 @@ if (Id==0) return 0;
 			info.CountyID = pids[2].AsInt();
 
 			var p = MyCache.GetCitys().Where((r, t) => r[t.Id].AsString("").IsIn(pids)).Rows;
-			info.ProvinceName = p[0]["ShortName"].AsString("");
-			info.CityName = p[1]["ShortName"].AsString("");
-			info.CountyName = p[2]["ShortName"].AsString("");
+			info.ProvinceName = p[0][dbr.City.Name].AsString("");
+			info.CityName = p[1][dbr.City.Name].AsString("");
+			info.CountyName = p[2][dbr.City.Name].AsString("");
 		}
 		return info;
 	}

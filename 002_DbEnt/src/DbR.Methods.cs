@@ -60,7 +60,7 @@ namespace DbEnt
         {
             if (string.IsNullOrEmpty(Wbs)) return new int[] { };
 
-            IEnumerable<string> strs = MyString.MySplit(Wbs, ',').Skip(1);
+            IEnumerable<string> strs = MyString.MySplit(Wbs.TrimEnd(','), ',').Skip(1);
 
             int[] ints = strs.Select(o => o.AsInt()).ToArray();
             return ints;

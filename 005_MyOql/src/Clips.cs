@@ -269,7 +269,13 @@ namespace MyOql
         {
             if (a == null || a.IsNull()) return b;
             if (b == null || b.IsNull()) return a;
-            return new WhereClip { Child = a, Linker = SqlOperator.And, Next = b };
+            //a 的副本末尾经 And 连接 b, 首节点仍是一个条件, 事件层对它的改写作用于整个条件.
+            var ret = a.Clone() as WhereClip;
+            var last = ret;
+            while (last.Next != null) last = last.Next;
+            last.Linker = SqlOperator.And;
+            last.Next = b;
+            return ret;
         }
 
         public override object Clone()

@@ -158,6 +158,7 @@ namespace Backend.Tests
             Insert(dbr.City, new { Id = 5, Pid = 4, Wbs = ",3,4,", Name = "长安区", Level = 3 });
             Insert(dbr.City, new { Id = 6, Pid = 3, Wbs = ",3,", Name = "保定", Level = 2 });
             Insert(dbr.City, new { Id = 7, Pid = 1, Wbs = ",1,", Name = "海淀", Level = 2 });
+            Insert(dbr.City, new { Id = 8, Pid = 5, Wbs = ",3,4,5,", Name = "建北街道", Level = 4 });
             System.Runtime.Caching.MemoryCache.Default.Where(o => o.Key.StartsWith("MyOql_ForceCache_")).ToList()
                 .ForEach(o => System.Runtime.Caching.MemoryCache.Default.Remove(o.Key));
         }
@@ -167,11 +168,11 @@ namespace Backend.Tests
         {
             PutCities();
             MyCache.LoadAll();
-            Assert.Equal(6, MyCache.GetCitys().Rows.Count);
+            Assert.Equal(7, MyCache.GetCitys().Rows.Count);
             Assert.Equal(new[] { 1, 3 }, MyCache.GetCitys(null, CityLevelEnum.Province).Rows.Select(o => o["Id"].AsInt()).OrderBy(o => o));
             Assert.Equal(5, MyCache.GetCitys(null, CityLevelEnum.City).Rows.Count);
             Assert.Equal(6, MyCache.GetCitys(null, CityLevelEnum.County).Rows.Count);
-            Assert.Equal(6, MyCache.GetCitys().Rows.Count);
+            Assert.Equal(7, MyCache.GetCitys().Rows.Count);
 
             var info = dbr.City.GetCityInfo(4);
             Assert.Equal("石家庄", info.Name);
@@ -188,6 +189,9 @@ namespace Backend.Tests
             Assert.Equal(3, county.ProvinceID);
             Assert.Equal(4, county.CityID);
             Assert.Equal("长安区", county.CountyName);
+            Assert.Equal("河北/石家庄", county.ProvinceName + "/" + county.CityName);
+            var town = dbr.City.GetCityFullInfo(8);
+            Assert.Equal("河北/石家庄/长安区/建北街道", town.ProvinceName + "/" + town.CityName + "/" + town.CountyName + "/" + town.TownName);
             Assert.Equal("北京", dbr.City.GetCityFullInfo(1).ProvinceName);
 
             Assert.True(dbr.CityIsSameArea(4, 6));

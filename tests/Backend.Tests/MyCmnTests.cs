@@ -18,7 +18,7 @@ namespace Backend.Tests
             Assert.Equal(new[] { "河北", "石家庄", "" }, MyString.MySplit("河北省石家庄市", '省', '市'));
             Assert.Equal(new[] { "" }, "".MySplit(';'));
             Assert.Empty(((string)null).MySplit(';'));
-            Assert.Equal(new[] { 2, 36, 0 }, DbEnt.dbr.GetIdsFromWbs(",2,36,"));
+            Assert.Equal(new[] { 2, 3, 5, 89 }, DbEnt.dbr.GetIdsFromWbs(",2,3,5,89,"));
         }
 
         [Fact]

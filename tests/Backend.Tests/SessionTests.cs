@@ -112,6 +112,7 @@ namespace Backend.Tests
                     Assert.Equal("f1", dbr.SysAnnex.FindNameById(1));
                     Assert.Null(dbr.SysAnnex.FindById(2));
                     Assert.Equal(new[] { 1, 3 }, dboSelect.Select(dbr.SysAnnex).ToEntityList(o => o._).Select(o => o.Id));
+                    Assert.Equal(new[] { 1, 3 }, dboSelect.SelectWhere(dbr.SysAnnex, o => o.Id > 0 & o.Name != "x").ToEntityList(o => o._).Select(o => o.Id));
                     Assert.Equal("工程师", dbr.PlatForm.Job.FindNameById(1));
                     Assert.Equal(1, dbr.Annex.DeleteById(9) + 1);
                     return 0;
@@ -120,6 +121,7 @@ namespace Backend.Tests
                 {
                     Assert.Null(dbr.SysAnnex.FindById(1));
                     Assert.Empty(dboSelect.Select(dbr.SysAnnex).ToEntityList(o => o._));
+                    Assert.Empty(dboSelect.SelectWhere(dbr.SysAnnex, o => o.Id > 0 & o.Name != "x").ToEntityList(o => o._));
                     Assert.ThrowsAny<Exception>(() => dbr.PlatForm.Job.FindById(1));
                     return 0;
                 });
