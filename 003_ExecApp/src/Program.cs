@@ -15,7 +15,7 @@ namespace ExecApp
             var command = args.FirstOrDefault() ?? "";
             Console.SetOut(new LogWriter((command.HasValue() ? command : "ExecApp") + ".log"));
             var type = typeof(Program).Assembly.GetType("ExecApp." + command + "Handler", false, true);
-            if (command.HasNoValue() || type == null || !typeof(ICommandHandler).IsAssignableFrom(type))
+            if (command.HasNoValue() || type == null || !type.IsClass || !typeof(ICommandHandler).IsAssignableFrom(type))
             {
                 Console.WriteLine("命令：" + typeof(Program).Assembly.GetTypes()
                     .Where(o => o.IsClass && typeof(ICommandHandler).IsAssignableFrom(o))

@@ -217,7 +217,7 @@ namespace MyCmn
             //获取全部的WorksheetPart
             //设置每个Sheet搜寻表定义TableDefinitionPart
             var list = new List<string>();
-            Document.WorkbookPart.WorksheetParts.Any(
+            Document.WorkbookPart.WorksheetParts.All(
                 o =>
                 {
                     //提取表格列表

@@ -211,20 +211,20 @@ namespace MyCmn
             return Condition(Value) ? Replace : Value;
         }
 
-        static Regex NumberReg = new Regex(@"-?\d+(\.\d+)?", RegexOptions.Compiled);
+        static Regex NumberReg = new Regex(@"\d+(\.\d+)?", RegexOptions.Compiled);
 
         /// <summary>
-        /// 取出文本中的第一个整数.
+        /// 取出文本中的第一个整数(无符号).
         /// </summary>
         public static int TakeOutInt(this string Value, int DefaultValue = 0)
         {
-            var mat = Regex.Match(Value ?? "", @"-?\d+");
+            var mat = Regex.Match(Value ?? "", @"\d+");
             int ret;
             return mat.Success && int.TryParse(mat.Value, out ret) ? ret : DefaultValue;
         }
 
         /// <summary>
-        /// 取出文本中的第一个数字.
+        /// 取出文本中的第一个数字(无符号).
         /// </summary>
         public static double TakeOutDouble(this string Value, double DefaultValue = 0)
         {
@@ -233,7 +233,7 @@ namespace MyCmn
         }
 
         /// <summary>
-        /// 取出文本中的第一个数字, 乘以其后的单位(百,千,K,万,W,亿).
+        /// 取出文本中的第一个数字(无符号), 乘以其后的单位(百,千,K,万,W,亿).
         /// </summary>
         public static double TakeOutDoubleWithUint(this string Value, double DefaultValue = 0)
         {

@@ -2,7 +2,8 @@
  * Stand-in for a MongoDB server, since none can be had on these machines. It speaks the wire
  * protocol (OP_QUERY for the handshake, OP_MSG after it) to the real MongoDB.Driver, answers the
  * commands that the driver sends for the calls this project makes (hello/isMaster, ping, buildInfo,
- * count, find with filter, sort, skip, limit and getMore, killCursors, insert, delete, update,
+ * count, find with filter, sort, skip, limit and getMore, killCursors, insert (a duplicate _id is
+ * refused with code 11000, as by a server), delete, update,
  * drop, endSessions), keeps the data in memory and saves each collection as extended-JSON lines,
  * <data>/<db>.<collection>.json, which it reads again at start: data can be put in and read back by
  * hand. Start: mono MongoStandIn.exe [--port 27017] [--data mongo-data]
@@ -231,13 +232,27 @@ namespace MongoStandIn
                         {
                             var coll = Collection(db, arg.AsString);
                             var docs = command.Contains("documents") ? command["documents"].AsBsonArray.Select(d => d.AsBsonDocument).ToList() : payload;
-                            foreach (var doc in docs)
+                            var errors = new BsonArray();
+                            var n = 0;
+                            for (int i = 0; i < docs.Count; i++)
                             {
+                                var doc = docs[i];
                                 if (!doc.Contains("_id")) doc.InsertAt(0, new BsonElement("_id", ObjectId.GenerateNewId()));
+                                if (coll.Any(d => d["_id"].Equals(doc["_id"])))
+                                {
+                                    // a duplicate _id is refused as by a server (11000); an ordered insert stops there
+                                    errors.Add(new BsonDocument { { "index", i }, { "code", 11000 },
+                                        { "errmsg", "E11000 duplicate key error collection: " + db + "." + arg.AsString + " index: _id_ dup key: { _id: " + doc["_id"].ToJson() + " }" } });
+                                    if (command.GetValue("ordered", true).ToBoolean()) break;
+                                    continue;
+                                }
                                 coll.Add(doc);
+                                n++;
                             }
                             Save(db, arg.AsString);
-                            return Ok("n", docs.Count);
+                            var reply = Ok("n", n);
+                            if (errors.Count > 0) reply["writeErrors"] = errors;
+                            return reply;
                         }
                     case "delete":
                         {

@@ -22,7 +22,7 @@ namespace Backend.Tests
 
         /// <summary>
         /// A workbook as Excel leaves it: Sheet1 with table T1 (header Name, Age and one empty row) and a
-        /// note below it, and an empty Sheet2.
+        /// note below it, and Sheet2 with the note in table T2.
         /// </summary>
         static string MakeWorkbook()
         {
@@ -50,6 +50,10 @@ namespace Backend.Tests
 
                 var ws2 = wb.AddNewPart<WorksheetPart>();
                 ws2.Worksheet = new Worksheet(new SheetData(new Row(Text("A1", 2)) { RowIndex = 1 }));
+                var table2 = ws2.AddNewPart<TableDefinitionPart>();
+                table2.Table = new Table(new AutoFilter { Reference = "A1:A2" }, new TableColumns(new TableColumn { Id = 1, Name = "note" }) { Count = 1 })
+                { Id = 2, Name = "T2", DisplayName = "T2", Reference = "A1:A2", TotalsRowShown = false };
+                ws2.Worksheet.Append(new TableParts(new TablePart { Id = ws2.GetIdOfPart(table2) }) { Count = 1 });
                 sheets.Append(new Sheet { Id = wb.GetIdOfPart(ws2), SheetId = 2, Name = "Sheet2" });
             }
             return file;
@@ -68,7 +72,7 @@ namespace Backend.Tests
 
             Assert.True(ExcelHelper.Save2Exl(file, "T1", dt));
 
-            Assert.Equal(new[] { "T1" }, ExcelHelper.GetTables(file));
+            Assert.Equal(new[] { "T1", "T2" }, ExcelHelper.GetTables(file));
             var back = ExcelHelper.GetDataTable(file, "T1");
             Assert.Equal(new[] { "Name", "Age" }, back.Columns.Cast<DataColumn>().Select(o => o.ColumnName));
             Assert.Equal(new[] { "张三|30", "李四|41", "张三|25" }, back.Rows.Cast<DataRow>().Select(o => o[0] + "|" + o[1]));
@@ -79,7 +83,7 @@ namespace Backend.Tests
 
             using (var doc = SpreadsheetDocument.Open(file, false))
             {
-                var part = doc.WorkbookPart.WorksheetParts.First(o => o.TableDefinitionParts.Any());
+                var part = doc.WorkbookPart.WorksheetParts.First(o => o.TableDefinitionParts.Any(t => t.Table.Name == "T1"));
                 Assert.Equal("A1:B4", part.TableDefinitionParts.Single().Table.Reference.Value);
                 var rows = part.Worksheet.Descendants<Row>().ToList();
                 Assert.Equal(new uint[] { 1, 2, 3, 4, 6 }, rows.Select(o => o.RowIndex.Value));

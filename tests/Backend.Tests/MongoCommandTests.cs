@@ -60,7 +60,11 @@ namespace Backend.Tests
                     ProjectExperiences = new List<ProjectExperience>(), TrainingInfos = new List<TrainingInfo>(), LanguageInfos = new List<LanguageInfo>(),
                     CertificateInfos = new List<CertificateInfo>(), SchoolPracticeInfos = new List<SchoolPracticeInfo>(), OtherExperienceInfos = new List<OtherExperienceInfo>(),
                 },
-                new JobSeekerInfo { Id = "j3", Name = "王五", NowCity = "天津", JianLiContentTXT = "王五" },
+                new JobSeekerInfo
+                {
+                    Id = "j3", Name = "王五", NowCity = "天津", JianLiContentTXT = "王五",
+                    JobExperiences = new List<JobExperience> { new JobExperience { CompanyName = "乙", JobCharge = "3000-5000" }, new JobExperience { CompanyName = "丙", JobCharge = "3千-5千" } },
+                },
             });
 
             Start(new CopyMongoHandler(Args()));
@@ -96,6 +100,7 @@ namespace Backend.Tests
             Assert.Empty(ls.Experience);
             Assert.Empty(ls.Education);
             Assert.Equal(120000, resumes["王五"].PersonInfo.LiveCityID);
+            Assert.All(resumes["王五"].Experience, o => Assert.Equal("3000-5000", o.MinSalary + "-" + o.MaxSalary));
         }
 
         [Fact]
@@ -116,6 +121,14 @@ namespace Backend.Tests
             Hosts.WaitFor(() => Count(mor.Resume) == 2);
             Thread.Sleep(1500);
             Assert.Equal(new[] { "b", "c" }, mor.Resume.Find(Builders<ResumeModel>.Filter.Empty).ToList().Select(o => o.ResumeName));
+
+            // run again over the same data: the duplicate _id is refused and logged, one resume per _id stays
+            var logged = File.Exists("Log/Error.log") ? File.ReadAllText("Log/Error.log").Length : 0;
+            Start(new CopyMongo2Handler(Args()));
+            Hosts.WaitFor(() => File.Exists("Log/Error.log") && File.ReadAllText("Log/Error.log").Substring(logged).Contains("E11000"));
+            Thread.Sleep(1500);
+            Assert.Equal(new[] { "a", "b", "c" }, mor.Resume.Find(Builders<ResumeModel>.Filter.Empty).ToList().Select(o => o.ResumeName).OrderBy(o => o));
+            Assert.Contains(test.Find(Builders<ResumeModel>.Filter.Eq(o => o.ResumeName, "b")).Single().Id.ToString(), File.ReadAllText("Log/Data.log"));
         }
 
         /// <summary>

@@ -40,6 +40,8 @@ namespace Backend.Tests
             Assert.Equal(8000, "8千".TakeOutDoubleWithUint(0));
             Assert.Equal(15000, "1.5万元".TakeOutDoubleWithUint(0));
             Assert.Equal(4500, "4500元".TakeOutDoubleWithUint(0));
+            Assert.Equal(5000, "-5千".TakeOutDoubleWithUint(0));
+            Assert.Equal(3, "-3年".TakeOutInt());
             Assert.Equal(0, "面议".TakeOutDoubleWithUint(0));
         }
 

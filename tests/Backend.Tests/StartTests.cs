@@ -43,6 +43,7 @@ namespace Backend.Tests
         public void UnknownCommandListsTheCommands()
         {
             Assert.StartsWith("命令：", RunMain("Nothing", "/Name", "x"));
+            Assert.StartsWith("命令：", RunMain("ICommand"));
         }
 
         [Fact]
