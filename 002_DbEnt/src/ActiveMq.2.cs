@@ -73,18 +73,16 @@ namespace DbEnt
             }
 
             var QueueName = Name.ToString();
+            IConnection connection = null;
 
             try
             {
                 ConnectionFactory factory = FileResolvedMq.Factory;
 
-                var connection = factory.CreateConnection();
+                connection = factory.CreateConnection();
 
                 connection.Start();
                 var ses = connection.CreateSession();
-                // The queue is cleared before the consumer comes: the broker refuses to delete a
-                // queue that has one.
-                ses.DeleteDestination(QueueName);
                 var consumer = ses.CreateConsumer(new ActiveMQQueue(QueueName));
                 consumer.Listener += (message) =>
                 {
@@ -120,7 +118,7 @@ namespace DbEnt
             catch (Exception es)
             {
                 Log.LogTo(InfoTypeEnum.Error, QueueName + ":" + es.Message, "", "", 0);
-
+                if (connection != null) connection.Close();
             }
             return false;
         }

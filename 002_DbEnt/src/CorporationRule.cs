@@ -158,9 +158,9 @@ namespace DbEnt
             public String ContractorSex { get; set; }
             [DataMember]
             public String Nature { get; set; }
-            [DataMember]
+            [IgnoreDataMember]
             public String Type_Res { get { return DbRes.DbRes.GetRes<CorpTypeEnum>(Type); } }
-            [DataMember]
+            [IgnoreDataMember]
             public String ValidateStatus_Res { get { return DbRes.DbRes.GetRes<CorpValidateStatusEnum>(ValidateStatus); } }
             [ScriptIgnore, IgnoreDataMember]
             public String CreateAt_Res { get { return new MyDate(this.CreateAt).ToString(); } }

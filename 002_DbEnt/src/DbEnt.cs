@@ -467,9 +467,9 @@ public partial class HrGroupClass  {
   /// <param name="UserID"></param>
   /// <returns></returns>
   public ResumeRelationRule ResumeRelationMd5(int UserID) {
-    // Only negative values are rejected; zero passes the check. Example: UserID 5 yields a rule
+    // An unset id (zero or less) is rejected. Example: UserID 5 yields a rule
     // restricted to rows whose Hrid equals 5.
-    if(UserID<0) throw new GodError("UserID 不能为空");
+    if(UserID<=0) throw new GodError("UserID 不能为空");
     var o= dbr.Hr.ResumeRelation;
     // The condition is stored on the rule object itself, so any later select or delete through o
     // carries it.

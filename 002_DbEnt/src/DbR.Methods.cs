@@ -73,7 +73,7 @@ namespace DbEnt
             int[] c1 = GetIdsFromWbs(City.FindById(CityID1).Wbs);
             int[] c2 = GetIdsFromWbs(City.FindById(CityID2).Wbs);
 
-            return c1.Length >= 0 && c1.FirstOrDefault() == c2.FirstOrDefault();
+            return c1.Length > 0 && c1.FirstOrDefault() == c2.FirstOrDefault();
         }
         /// <summary>
         /// 判断指定的城市ID是否是首都

@@ -76,7 +76,7 @@ namespace DbEnt
         /// <returns></returns>
         public static ColumnClip GetSplitItem(this ColumnClip column, int SqlIndex)
         {
-            var col = new RawColumn(DbType.Boolean);
+            var col = new RawColumn(DbType.String);
             col.Expression = (dbo.CurrentAction.CurrentRule.GetDataBase().Type == DatabaseEnum.MSSQLSERVER ? "dbo." : "") + "GetSplitItem({0},',',{1})";
             col.Parameter = new Columns() { column.Clone() as ColumnClip, new ConstColumn(SqlIndex) }.Embattle();
             return col;

@@ -320,7 +320,7 @@ namespace DbEnt
 				/// <summary>
 				///Type µƒkeyµƒ∫ÚΩ” Res◊÷∑˚¥Æ
 				/// </summary>
-				[DataMember]
+				[IgnoreDataMember]
 				public string Type_Res {
 					get{
 						return DbRes.GetRes<NetAccountEnum>(Type);

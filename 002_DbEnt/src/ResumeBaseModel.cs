@@ -18,6 +18,7 @@ namespace DbEnt
             Project = new List<ProjectModel>();
             Train = new List<TrainModel>();
             ProfessionalSkill = new List<ProfessionalSkillModel>();
+            Practice = new List<PracticeModel>();
 
             PersonInfo = new PersonInfoModel();
             Intention = new IntentionModel();

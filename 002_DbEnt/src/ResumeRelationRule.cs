@@ -120,7 +120,7 @@ namespace DbEnt
             [DataMember]
             public ResumeOwnerTypeEnum Type { get; set; }
 
-            [DataMember]
+            [IgnoreDataMember]
             public string Type_Res
             {
                 get

@@ -199,7 +199,7 @@ namespace DbEnt
             /// <summary>
             /// Method效验器
             /// </summary>
-            [DataMember]
+            [IgnoreDataMember]
 		    public string Method_Res
 		    {
 		        get

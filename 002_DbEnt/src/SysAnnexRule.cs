@@ -183,7 +183,7 @@ namespace DbEnt
 			#endregion
 
 			#region 字符串属性
-			[DataMember]
+			[IgnoreDataMember]
 			public string Type_Res
 			{
 				get { return DbRes.GetRes<FileTypeEnum>(Type); }

@@ -196,7 +196,7 @@ namespace DbEnt
             /// <summary>
             /// System效验器
             /// </summary>
-            [DataMember]
+            [IgnoreDataMember]
 		    public string System_Res
 		    {
 		        get

@@ -287,7 +287,7 @@ namespace DbEnt
 			/// <summary>
 			/// Type的显示值
 			/// </summary>
-			[DataMember]
+			[IgnoreDataMember]
 			public string Type_Res
 			{
 				get { return DbRes.GetRes(Type); }
@@ -296,7 +296,7 @@ namespace DbEnt
 			/// <summary>
 			/// Status的显示值
 			/// </summary>
-			[DataMember]
+			[IgnoreDataMember]
 			public string Status_Res
 			{
 				get { return DbRes.GetRes(Status); }

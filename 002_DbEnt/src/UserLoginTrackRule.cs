@@ -372,7 +372,7 @@ namespace DbEnt
 			/// <summary>
 			/// ClientType的显示值
 			/// </summary>
-			[DataMember]
+			[IgnoreDataMember]
 			public string ClientType_Res
 			{
 				get { return DbRes.GetRes(ClientType); }

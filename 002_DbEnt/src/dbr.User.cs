@@ -300,7 +300,7 @@ obj.Nickname = (this.Nickname as SqlClipBase).Clone() as MyOql.SimpleColumn;
             public int PointCount { get; set; }
             [DataMember]
             public string Nickname { get; set; }
-            [DataMember]
+            [IgnoreDataMember]
             public string WorkType_Res
             {
                 get
@@ -308,7 +308,7 @@ obj.Nickname = (this.Nickname as SqlClipBase).Clone() as MyOql.SimpleColumn;
                     return DbRes.GetRes(WorkType);
                 }
             }
-            [DataMember]
+            [IgnoreDataMember]
             public string ValidateStatus_Res
             {
                 get
@@ -316,7 +316,7 @@ obj.Nickname = (this.Nickname as SqlClipBase).Clone() as MyOql.SimpleColumn;
                     return DbRes.GetRes(ValidateStatus);
                 }
             }
-            [DataMember]
+            [IgnoreDataMember]
             public string Sex_Res
             {
                 get
@@ -324,7 +324,7 @@ obj.Nickname = (this.Nickname as SqlClipBase).Clone() as MyOql.SimpleColumn;
                     return DbRes.GetRes(Sex);
                 }
             }
-            [DataMember]
+            [IgnoreDataMember]
             public string MaritalStatus_Res
             {
                 get

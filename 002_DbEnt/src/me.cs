@@ -57,13 +57,17 @@ namespace DbEnt
                 {
                     //Name变了也不变，但反正同一个UserID，是就无所谓
                     //权限也不变，也无所谓，同一个UserID权限是相同的，不用更新
-                    return;
                 }
-
-                //比如根据会话microsoft.com，自动登录了微软服务器，但其它域名是非微软，需要重新保存才对
-                //比如根据身份，J1001登录，入J1002登录，那么永远是J1002，都是错的，必须先Close会话才默认登
-                _Envoy = value;
+                else
+                {
+                    //比如根据会话microsoft.com，自动登录了微软服务器，但其它域名是非微软，需要重新保存才对
+                    //比如根据身份，J1001登录，入J1002登录，那么永远是J1002，都是错的，必须先Close会话才默认登
+                    _Envoy = value;
+                }
             }
+            //GetEnvoy 从Session读取，所以保存到Session
+            if (HttpContext.Current != null && HttpContext.Current.Session != null)
+                HttpContext.Current.Session["Envoy"] = _Envoy;
 		}
       
 

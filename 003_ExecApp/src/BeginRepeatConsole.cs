@@ -46,8 +46,8 @@ namespace ExecApp
             else
             {
                 var len = Length - Console.CursorLeft;
-                var lines = len / (Console.BufferWidth+1);
-                var left = len % (Console.BufferWidth);
+                var lines = (len - 1) / Console.BufferWidth;
+                var left = (len - 1) % Console.BufferWidth + 1;
                 Console.SetCursorPosition(Console.BufferWidth - left, Console.CursorTop - lines - 1);
             }
         }

@@ -105,7 +105,7 @@ namespace ExecApp
 						{
 							if(ReadData.Count == 0)
 							{
-								System.Threading.Thread.Sleep(1000);
+								System.Threading.Monitor.Wait(MyObject.GetLockObject("ReadData"), 1000);
 								continue;
 							}
 							int n = Math.Min(ReadData.Count, 200);

@@ -115,7 +115,7 @@ namespace ExecApp
                         {
                             if (ConvertedData.Count == 0)
                             {
-                                Thread.Sleep(100);
+                                Monitor.Wait(MyObject.GetLockObject("ConvertedData"), 100);
                                 continue;
                             }
                             int num = Math.Min(ConvertedData.Count, 1000);
@@ -149,7 +149,7 @@ namespace ExecApp
                 {
                     if (ReadData.Count == 0)
                     {
-                        Thread.Sleep(100);
+                        Monitor.Wait(MyObject.GetLockObject("ReadData"), 100);
                         continue;
                     }
                     info = ReadData.Dequeue();
@@ -163,7 +163,9 @@ namespace ExecApp
                     ThreadPool.QueueUserWorkItem(o =>
                     {
                         JobSeekerInfo sqlJianli = (JobSeekerInfo)o;
-                        ResumeModel resume = ToResumeModel(sqlJianli);
+                        ResumeModel resume = null;
+                        try { resume = ToResumeModel(sqlJianli); }
+                        catch { }
                         if (resume == null)
                         {
                             MyConsole.WriteLine("转换失败:" + sqlJianli.Id + "," + sqlJianli.Name.AsString(""), ConsoleColor.Gray);
@@ -185,10 +187,11 @@ namespace ExecApp
             try
             {
                 mor_Helper.InsertMany(mor.Resume, resumes);
+                insertedCount += resumes.Count;
             }
             catch (Exception e)
             {
-                errCount++;
+                errCount += resumes.Count;
                 try
                 {
                     Log.To("Data", resumes.Select(o => o.Id.AsString("")).Join(","), "", "", new decimal(0));
@@ -196,7 +199,6 @@ namespace ExecApp
                 }
                 catch (Exception e2) { MyCmn.MyConsole.WriteLine(e.Message, ConsoleColor.Red); MyCmn.MyConsole.Debugger(e2.Message); }
             }
-            insertedCount += resumes.Count;
         }
 
         private ResumeModel ToResumeModel(JobSeekerInfo o)
@@ -219,7 +221,7 @@ namespace ExecApp
             SetProfessionalSkill(ret, o);
             SetAdditionalInfo(ret, o);
             SetPractice(ret, o);
-            procCount++;
+            Interlocked.Increment(ref procCount);
             return ret;
         }
 

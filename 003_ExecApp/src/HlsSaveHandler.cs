@@ -55,12 +55,11 @@ namespace ExecApp
                 return "登录失败";
             MyNet.HttpPost(Host + "/api/addHLSList", o =>
              {
-                 o.ContentType = "Content-Type:application/x-www-form-urlencoded; charset=UTF-8";
+                 o.ContentType = "application/x-www-form-urlencoded; charset=UTF-8";
                  o.Headers["Cookie"] = "language0=0; " + ssid;
-                 // Url is URL-encoded because it sits inside a form body, while Name is sent as it
-                 // is. This call has no response handler, so its outcome does not change what Do
-                 // returns.
-                 return string.Format("n1={0}&n2={1}&n3=0", Name, HttpUtility.UrlEncode(Url));
+                 // Name and Url are URL-encoded because they sit inside a form body. This call has no
+                 // response handler, so its outcome does not change what Do returns.
+                 return string.Format("n1={0}&n2={1}&n3=0", HttpUtility.UrlEncode(Name), HttpUtility.UrlEncode(Url));
              });
             return "";
         }

@@ -47,7 +47,7 @@ namespace ExecApp
             Action actForTitle = () =>
             {
                 var last = 0;
-                while (true)
+                while (!IsComplte)
                 {
                     Thread.Sleep(1000);
                     // Speed is the rise in Count over the last second; the 00,000,000 format pads
@@ -64,12 +64,10 @@ namespace ExecApp
             var hasRow = false;
             using (var sr = new StreamReader(this.JsonFile))
             {
-                while (!sr.EndOfStream)
+                while (!sr.EndOfStream || hasRow)
                 {
-                    Count++;                    
-
-                    // A retry consumes the flag and keeps the previous normalJson rather than
-                    // reading the next line.
+                    // A retry consumes the flag and keeps the previous normalJson and Count rather
+                    // than reading the next line.
                     if(hasRow)
                     {
                         hasRow = false;
@@ -77,6 +75,7 @@ namespace ExecApp
                     else
                     {
                         normalJson = sr.ReadLine();
+                        Count++;
                     }
                     if (Skip >= Count) continue;
 

@@ -17,6 +17,11 @@ namespace ExecApp
         public LogWriter(string fileName)
             : base(fileName) { }
 
+        /// <summary>
+        /// The standard output stream, opened once for all the echoes.
+        /// </summary>
+        readonly Stream StdOut = Console.OpenStandardOutput();
+
         public override Encoding Encoding
         {
             get
@@ -30,10 +35,10 @@ namespace ExecApp
         public override void Write(string value)
         {
             var bytes = Encoding.GetBytes(value);
-            // Writes raw bytes to a newly opened standard output stream, bypassing Console.Out, so
+            // Writes raw bytes to the standard output stream, bypassing Console.Out, so
             // the echo never passes back through this writer even when it is installed as
             // Console.Out.
-            Console.OpenStandardOutput().Write(bytes, 0, bytes.Length);
+            StdOut.Write(bytes, 0, bytes.Length);
             base.Write(value);
             Flush();
         }
@@ -43,7 +48,7 @@ namespace ExecApp
             // Both copies are converted with AsString; the file copy goes to the base Write(string),
             // since the base Write(object) would call back into the echoing Write(string).
             var bytes = Encoding.GetBytes(value.AsString());
-            Console.OpenStandardOutput().Write(bytes, 0, bytes.Length);
+            StdOut.Write(bytes, 0, bytes.Length);
             base.Write(value.AsString());
             Flush();
         }
@@ -51,7 +56,7 @@ namespace ExecApp
         public override void WriteLine(string value)
         {
             var bytes = Encoding.GetBytes(value + Environment.NewLine);
-            Console.OpenStandardOutput().Write(bytes, 0, bytes.Length);
+            StdOut.Write(bytes, 0, bytes.Length);
             base.Write(value + Environment.NewLine);
             Flush();
         }
@@ -59,7 +64,7 @@ namespace ExecApp
         public override void WriteLine(object value)
         {
             var bytes = Encoding.GetBytes(value.AsString() + Environment.NewLine);
-            Console.OpenStandardOutput().Write(bytes, 0, bytes.Length);
+            StdOut.Write(bytes, 0, bytes.Length);
             base.Write(value.AsString() + Environment.NewLine);
             Flush();
         }
@@ -67,7 +72,7 @@ namespace ExecApp
         public override void WriteLine()
         {
             var bytes = Encoding.GetBytes(Environment.NewLine);
-            Console.OpenStandardOutput().Write(bytes, 0, bytes.Length);
+            StdOut.Write(bytes, 0, bytes.Length);
             base.WriteLine();
             Flush();
         } 

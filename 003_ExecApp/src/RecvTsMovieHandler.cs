@@ -80,6 +80,9 @@ namespace ExecApp
             var dateString = DateTime.Today.ToString("yyyy-MM-dd");
             var targetDir = targetPathRoot + "\\" + dateString;
             var targetPath = targetDir + "\\" + newFileName;
+            var sourcePath = new FileInfo(e.FullPath).Directory.FullName + "\\" + newFileName;
+            // The first segment (index 0) or a name without "_<index>" has no previous segment to copy.
+            if (!File.Exists(sourcePath)) return;
             // created is true only for the first segment of a new day, so the disk check runs at
             // most once for each new dated folder.
             var created = false;
@@ -89,7 +92,7 @@ namespace ExecApp
                 created = true;
             }
             // Overwriting lets a repeated event for the same segment replace the earlier copy.
-            File.Copy(new FileInfo(e.FullPath).Directory.FullName + "\\" + newFileName, targetPath, true);
+            File.Copy(sourcePath, targetPath, true);
             MyConsole.Write(":" + targetPath, ConsoleColor.Green);
             Console.WriteLine();
 

@@ -91,6 +91,12 @@ namespace MyCmn
 
 
             var pos = new ExlCellPos(cell.CellReference).MoveCell(-1);
+            if (pos.ColumnIndex < 0)
+            {
+                //第一列，前面没有单元格
+                row.InsertAt(cell, 0);
+                return;
+            }
             var same = row.FirstOrDefault(o => new ExlCellPos((o as Cell).CellReference).ColumnIndex == pos.ColumnIndex);
             if (same != null)
             {
@@ -129,6 +135,12 @@ namespace MyCmn
 
 
             var lastRowIndex = (uint)(row.RowIndex) - 1;
+            if (lastRowIndex == 0)
+            {
+                //第一行，前面没有行
+                sheet.InsertAt(row, 0);
+                return;
+            }
             var same = sheet.FirstOrDefault(o => (o as Row).RowIndex == lastRowIndex);
             if (same != null)
             {

@@ -692,10 +692,13 @@ namespace MyCmn
                         if (styleRow != null)
                         {
                             var titleCell =
-                                styleRow.Elements().First(o => new ExlCellPos(((o as Cell).CellReference.Value)).ColumnName == columnName)
+                                styleRow.Elements().FirstOrDefault(o => new ExlCellPos(((o as Cell).CellReference.Value)).ColumnName == columnName)
                                     as Cell;
-                            cell.StyleIndex = titleCell.StyleIndex;
-                            cell.CellFormula = titleCell.CellFormula;
+                            if (titleCell != null)
+                            {
+                                cell.StyleIndex = titleCell.StyleIndex;
+                                cell.CellFormula = titleCell.CellFormula == null ? null : (CellFormula)titleCell.CellFormula.CloneNode(true);
+                            }
                         }
                         SetValue(cell, tval, insList);
                     }
@@ -942,11 +945,11 @@ namespace MyCmn
         {
             var index = this.CacheData.IndexOf(name);
             if (index >= 0)
-                return (index + 1).ToString();
+                return index.ToString();
             else
             {
                 this.CacheData.Add(name);
-                return this.CacheData.Count.ToString();
+                return (this.CacheData.Count - 1).ToString();
             }
         }
     }

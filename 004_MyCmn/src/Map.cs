@@ -102,8 +102,9 @@ namespace MyCmn
 			var
 			xmlSerializer = new XmlSerializer(typeof(TValue));
 
-			// An empty element, or nothing left to read, leaves the map unchanged.
-			if (reader.IsEmptyElement || !reader.Read())
+			// An empty element is stepped over and, like nothing left to read, leaves the map unchanged.
+			var isEmpty = reader.IsEmptyElement;
+			if (!reader.Read() || isEmpty)
 				return;
 
 			// Items are read until the closing tag of the wrapping element, which is consumed

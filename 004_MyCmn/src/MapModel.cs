@@ -299,7 +299,7 @@ namespace MyCmn
 
                             if (!((MapModel)o).Recusion(Func))
                             {
-                                break;
+                                return false;
                             }
                         }
                     }
@@ -369,7 +369,7 @@ namespace MyCmn
 
                             if (!((MapModel)o).RecusionKey(Func))
                             {
-                                break;
+                                return false;
                             }
                         }
                     }
@@ -430,7 +430,7 @@ namespace MyCmn
             foreach (string loKv in MyString.MySplit(UrlQuery, '&'))
             {
                 string[] loKv2 = MyString.MySplit(loKv, '=');
-                ret.Tourch(loKv2[0], loKv2[1]);
+                ret.Tourch(loKv2[0], loKv2.Length > 1 ? loKv2[1] : "");
 
             }
             return ret;

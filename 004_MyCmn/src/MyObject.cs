@@ -11,17 +11,14 @@ namespace MyCmn
         public static object GetLockObject(string FullUnionKey)
         {
             if (FullUnionKey == null) return null;
-            if (!Sync_Objects.ContainsKey(FullUnionKey))
+            lock (_Sync_Object)
             {
-                lock (_Sync_Object)
+                if (!Sync_Objects.ContainsKey(FullUnionKey))
                 {
-                    if (!Sync_Objects.ContainsKey(FullUnionKey))
-                    {
-                        Sync_Objects.Add(FullUnionKey, new object());
-                    }
+                    Sync_Objects.Add(FullUnionKey, new object());
                 }
+                return Sync_Objects[FullUnionKey];
             }
-            return Sync_Objects[FullUnionKey];
         }
 
         /// <summary>
@@ -60,7 +57,7 @@ namespace MyCmn
         {
             return GetRandom(
                 ValueProc.AsInt(Math.Pow(10, Length - 1), 0, false),
-                ValueProc.AsInt(Math.Pow(10, Length), 0, false) - 1);
+                ValueProc.AsInt(Math.Pow(10, Length), 0, false));
         }
         #endregion
     }
@@ -103,7 +100,8 @@ namespace MyCmn
             {
                 throw new GodError("数组不能转换到字典上");
             }
-            if (str[start + 1] == '}') return start + 1;
+            var first = _getNextChar(str, start + 1, true);
+            if (str[first] == '}') return first;
             var i = start + 1;
             while (i < str.Length)
             {
@@ -226,7 +224,8 @@ namespace MyCmn
             {
                 throw new GodError("数组转换格式不正确");
             }
-            if (str[start + 1] == ']') return start + 1;
+            var first = _getNextChar(str, start + 1, true);
+            if (str[first] == ']') return first;
             int endIndex = 0;
             var i = start + 1;
             while (i < str.Length)

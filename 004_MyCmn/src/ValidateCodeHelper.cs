@@ -1,6 +1,6 @@
 /*
  * Produces fingerprint strings for files and text. The SHA-1 methods return a lowercase hex
- * digest, then a colon, then a numeric check value; the MD5 methods return only the lowercase hex
+ * digest, then a colon, then a numeric check value (the sum of the bytes or characters); the MD5 methods return only the lowercase hex
  * digest. The path overload opens the file read-only and passes the stream to the stream overload.
  * The hyphens that BitConverter puts between bytes are removed before lowercasing.
  */
@@ -38,9 +38,14 @@ namespace MyCmn
             file.Seek(0, SeekOrigin.Begin);
             // Disposing the BinaryReader also closes the caller's stream, so the stream cannot be
             // reused after this call.
+            // Sums every byte and wraps on overflow, as GetStringCode does for the characters; an
+            // empty stream gives 0.
             using (BinaryReader br = new BinaryReader(file))
             {
-                fileVerifyCode += br.ReadByte();
+                foreach (var b in br.ReadBytes((int)file.Length))
+                {
+                    fileVerifyCode += b;
+                }
             }
             return fileCode + ":" + fileVerifyCode;
         }

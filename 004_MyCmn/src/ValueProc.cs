@@ -252,7 +252,8 @@ namespace MyCmn
                 var modelDict = model as IDictionary;
                 if (modelDict != null)
                 {
-                    var argTypes = modelType.getGenericType("Dictionary`2").GetGenericArguments();
+                    var genericType = modelType.getGenericType("Dictionary`2");
+                    var argTypes = genericType == null ? new Type[0] : genericType.GetGenericArguments();
                     if (argTypes.Length == 2)
                     {
                         foreach (var key in Dict.Keys)
@@ -263,7 +264,7 @@ namespace MyCmn
                     }
                     else
                     {
-                        foreach (var key in Dict)
+                        foreach (var key in Dict.Keys)
                         {
                             var oKey = key;
                             modelDict[oKey] = Dict[oKey];
@@ -793,7 +794,7 @@ namespace MyCmn
                 {
                     if (Rounding)
                     {
-                        var sumVal = (decimal)Value.AsDecimal(((decimal)defaultValue)) + (Rounding ? .5m : .1m);
+                        var sumVal = Math.Round((decimal)Value.AsDecimal(((decimal)defaultValue)), MidpointRounding.AwayFromZero);
                         if (sumVal > Int32.MaxValue)
                             return defaultValue;
                         if (sumVal < Int32.MinValue)
@@ -873,6 +874,8 @@ namespace MyCmn
             var nullableIntValue = Value as int?;
             if (nullableIntValue.HasValue)
             {
+                if (nullableIntValue.Value < 0)
+                    return defaultValue;
                 result = (uint)nullableIntValue.Value;
                 if (result != 0)
                     return result;
@@ -927,7 +930,7 @@ namespace MyCmn
                     return result;
                 return defaultValue;
             }
-            var newValue = changeType(typeof(int), Value, null);
+            var newValue = changeType(typeof(uint), Value, null);
             if (ValueProc.IsDBNull(newValue))
                 return defaultValue;
             result = (uint)newValue;
@@ -1351,7 +1354,7 @@ namespace MyCmn
                 var fTest = Value as float?;
                 if (fTest.HasValue == false)
                     return false;
-                if (fTest.Value == Single.NaN || fTest.Value == Single.MinValue
+                if (Single.IsNaN(fTest.Value) || fTest.Value == Single.MinValue
                     || fTest.Value == Single.NegativeInfinity || fTest.Value == Single.PositiveInfinity)
                 {
                     return false;
@@ -1365,7 +1368,7 @@ namespace MyCmn
                 if (dTest.HasValue == false)
                     return false;
 
-                if (dTest.Value == Double.NaN || dTest.Value == Double.MinValue
+                if (Double.IsNaN(dTest.Value) || dTest.Value == Double.MinValue
                     || dTest.Value == Double.NegativeInfinity || dTest.Value == Double.PositiveInfinity)
                 {
                     return false;
@@ -1474,7 +1477,7 @@ namespace MyCmn
             var nullableInt = Value as int?;
             if (nullableInt.HasValue)
             {
-                if (nullableInt.Value > short.MaxValue)
+                if (nullableInt.Value > short.MaxValue || nullableInt.Value < short.MinValue)
                 {
                     return defaultValue;
                 }
@@ -1736,7 +1739,7 @@ namespace MyCmn
                 return;
             if (OnSetFieldValue == null)
             {
-                property.SetValue(obj, value);
+                property.SetValue(obj, ValueProc.AsType(property.FieldType, value));
             }
             else
                 OnSetFieldValue(obj, property, ValueProc.AsType(property.FieldType, value));
@@ -1816,7 +1819,7 @@ namespace MyCmn
             Delegate[] ds = ((Delegate)obj2).GetInvocationList();
             foreach (var d in ds)
             {
-                t0.GetEvent("DecrypteEvent").RemoveEventHandler(obj, d);
+                t0.GetEvent(EventName).RemoveEventHandler(obj, d);
             }
         }
 
@@ -2021,7 +2024,10 @@ namespace MyCmn
                 Microsoft.Win32.RegistryKey Regkey = Microsoft.Win32.Registry.LocalMachine;
                 Regkey = Regkey.OpenSubKey(@"SOFTWARE\Classes\" + strSuffix);
                 if (Regkey != null)
+                {
                     contentType = Regkey.GetValue("Content Type", "").ToString();
+                    Regkey.Close();
+                }
             }
             catch { }
 
@@ -2061,7 +2067,7 @@ namespace MyCmn
             foreach (var one in Source)
             {
                 if (one == null)
-                    break;
+                    continue;
                 dict.Add(keyFunc(one), valFunc(one));
             }
             return dict;
@@ -2182,7 +2188,7 @@ namespace MyCmn
                     case TypeCode.UInt32:
                         return Convert.ToUInt32(value.AsLong());
                     case TypeCode.UInt64:
-                        return value.AsLong();
+                        return Convert.ToUInt64(value.AsLong());
                     case TypeCode.Object:
                         switch (retType.FullName)
                         {

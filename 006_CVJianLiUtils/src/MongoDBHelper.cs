@@ -9,15 +9,19 @@ namespace CVJianLi.Utils
         /// 数据库连接初始化
         /// </summary>
         private static IMongoDatabase _dbName;
+        private static string _dbPath;
 
         public static IMongoDatabase GetMongoDB(string mongodbPath="", string mongodbName="")
         {
-            if (_dbName == null)
+            mongodbPath = string.IsNullOrEmpty(mongodbPath) ? ConfigurationManager.AppSettings["MongodbPath"] : mongodbPath;
+            mongodbName = string.IsNullOrEmpty(mongodbName) ? ConfigurationManager.AppSettings["MongoDBName"] : mongodbName;
+            if (_dbName == null || _dbPath != mongodbPath || _dbName.DatabaseNamespace.DatabaseName != mongodbName)
             {
-                var connection=new MongoClient(string.IsNullOrEmpty(mongodbPath)? ConfigurationManager.AppSettings["MongodbPath"]:mongodbPath);
+                var connection=new MongoClient(mongodbPath);
                 if (connection != null)
 
-                    _dbName = connection.GetDatabase(string.IsNullOrEmpty(mongodbName)? ConfigurationManager.AppSettings["MongoDBName"]:mongodbName);
+                    _dbName = connection.GetDatabase(mongodbName);
+                _dbPath = mongodbPath;
             }
 
             return _dbName;

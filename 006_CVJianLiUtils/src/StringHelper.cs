@@ -96,7 +96,7 @@ namespace CVJianLi.Utils
 
         private static void getInfoPropertys<T>(T objInfo, StringBuilder strB)
         {
-            if (objInfo == null) return;
+            if (objInfo == null || objInfo is string) return;
 
             var type = objInfo.GetType();
             var properties = type.GetProperties();
@@ -131,7 +131,7 @@ namespace CVJianLi.Utils
 
                         string val = propertyValue == null ? "" : propertyValue.ToString();
 
-                        strB.AppendFormat("#DREFIELD {0}=\"{1}\"", propertyName.ToUpper(), val.Trim());
+                        strB.AppendFormat("#DREFIELD {0}=\"{1}\"", propertyName.ToUpper(), val.Trim().FilterString("[\r\n]+", " ").Replace("\"", "\\\""));
                         strB.AppendLine();
                     }
                     else

@@ -20,16 +20,18 @@ namespace CVJianLi.Utils
                     if (File.Exists(path) == false)
                         File.Create(path).Close();
 
-                    FileStream fs = new FileStream(path, FileMode.Append, FileAccess.Write);
-                    StreamWriter m_streamWriter = new StreamWriter(fs, Encoding.UTF8);
-                    //开始写入
-                    m_streamWriter.Write(objInfo.ToString());
-                    //清空缓冲区
-                    m_streamWriter.Close();
-                    //关闭流
-                    m_streamWriter.Dispose();
-                    fs.Close();
-                    fs.Dispose();
+                    using (FileStream fs = new FileStream(path, FileMode.Append, FileAccess.Write))
+                    using (StreamWriter m_streamWriter = new StreamWriter(fs, Encoding.UTF8))
+                    {
+                        //开始写入
+                        m_streamWriter.Write(objInfo.ToString());
+                        //清空缓冲区
+                        m_streamWriter.Close();
+                        //关闭流
+                        m_streamWriter.Dispose();
+                        fs.Close();
+                        fs.Dispose();
+                    }
                 }
             }
         }

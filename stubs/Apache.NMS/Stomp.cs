@@ -55,7 +55,6 @@ namespace Apache.NMS
         IMessageProducer CreateProducer(IDestination destination);
         IMessageConsumer CreateConsumer(IDestination destination);
         IMessageConsumer CreateDurableConsumer(ITopic destination, string name, string selector, bool noLocal);
-        void DeleteDestination(string destination);
     }
 
     public interface IConnection : IDisposable
@@ -307,19 +306,6 @@ namespace Apache.NMS.ActiveMQ
         public IMessageConsumer CreateDurableConsumer(ITopic destination, string name, string selector, bool noLocal)
         {
             return new Subscription(connection, (ActiveMQDestination)destination, name);
-        }
-
-        /// <summary>
-        /// STOMP cannot remove a destination from the broker: the queue's pending messages are taken
-        /// off it instead, so that it starts empty.
-        /// </summary>
-        public void DeleteDestination(string destination)
-        {
-            var last = DateTime.Now;
-            var purge = new Subscription(connection, new ActiveMQQueue(destination), null);
-            purge.Listener += m => last = DateTime.Now;
-            while (DateTime.Now - last < TimeSpan.FromMilliseconds(300)) Thread.Sleep(50);
-            purge.Dispose();
         }
 
         public void Dispose() { }

@@ -1,5 +1,6 @@
 /*
  * Plain stand-in for the HLS streaming device that HlsSave talks to (a device is not rebuilt here).
+ * Bodies are read as form fields when their content type is application/x-www-form-urlencoded.
  * POST /login.html with name and password answers 302 and a Set-Cookie session when they are right,
  * and the login page again, with no session, when they are not; POST /api/addHLSList with that
  * session stores the form fields n1 (name), n2 (URL) and n3; GET /api/getHLSList lists the entries,
@@ -70,7 +71,9 @@ namespace HlsDevice
         {
             string body;
             using (var reader = new StreamReader(ctx.Request.InputStream, Encoding.UTF8)) body = reader.ReadToEnd();
-            NameValueCollection form = HttpUtility.ParseQueryString(body);
+            // Like a web server, it reads the body as form fields only when it is sent as a form.
+            NameValueCollection form = (ctx.Request.ContentType ?? "").StartsWith("application/x-www-form-urlencoded")
+                ? HttpUtility.ParseQueryString(body) : new NameValueCollection();
             var answer = "";
             lock (sync)
             {

@@ -64,6 +64,7 @@ namespace Backend.Tests
                 var entity = Call(rule, "FindById", 1);
                 Assert.True(entity != null, name);
                 Assert.Equal(1, entity.GetType().GetProperty("Id").GetValue(entity));
+                new System.Runtime.Serialization.Json.DataContractJsonSerializer(entity.GetType()).WriteObject(new System.IO.MemoryStream(), entity);
                 Assert.Null(Call(rule, "FindById", 2));
                 Assert.Null(Call(rule, "FindById", 0));
                 if (hasName && rule.GetType().GetMethod("FindNameById") != null)

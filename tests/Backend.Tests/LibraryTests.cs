@@ -97,6 +97,60 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void StyleRowsGiveTheirStyleAndFormulaToInsertedRows()
+        {
+            // T3 (A1:C3): header Name, Age, {Style}; row 2 is the style row "s1" with a formula in B and no cell in A
+            var file = Path.Combine(Hosts.TempDir("xlsx"), "styled.xlsx");
+            using (var doc = SpreadsheetDocument.Create(file, SpreadsheetDocumentType.Workbook))
+            {
+                var wb = doc.AddWorkbookPart();
+                wb.Workbook = new Workbook(new Sheets(new Sheet { Id = "r1", SheetId = 1, Name = "Sheet1" }), new CalculationProperties { CalculationId = 191029 });
+                wb.AddNewPart<SharedStringTablePart>().SharedStringTable = new SharedStringTable(new[] { "Name", "Age", "{Style}", "s1" }.Select(o => new SharedStringItem(new Text(o))));
+                var ws = wb.AddNewPart<WorksheetPart>("r1");
+                ws.Worksheet = new Worksheet(new SheetDimension { Reference = "A1:C3" }, new SheetData(
+                    new Row(Text("A1", 0), Text("B1", 1), Text("C1", 2)) { RowIndex = 1 },
+                    new Row(new Cell { CellReference = "B2", StyleIndex = 1, CellFormula = new CellFormula("1+1") }, Text("C2", 3)) { RowIndex = 2 },
+                    new Row { RowIndex = 3 }));
+                var table = ws.AddNewPart<TableDefinitionPart>();
+                table.Table = new Table(new AutoFilter { Reference = "A1:C3" },
+                    new TableColumns(new TableColumn { Id = 1, Name = "Name" }, new TableColumn { Id = 2, Name = "Age" }, new TableColumn { Id = 3, Name = "{Style}" }) { Count = 3 })
+                { Id = 1, Name = "T3", DisplayName = "T3", Reference = "A1:C3", TotalsRowShown = false };
+                ws.Worksheet.Append(new TableParts(new TablePart { Id = ws.GetIdOfPart(table) }) { Count = 1 });
+            }
+            var dt = new DataTable { Columns = { "Name", "Age", "{Style}" } };
+            dt.Rows.Add("张三", "30", "s1");
+            dt.Rows.Add("李四", "41", "s1");
+
+            Assert.True(ExcelHelper.Save2Exl(file, "T3", dt));
+
+            using (var doc = SpreadsheetDocument.Open(file, false))
+            {
+                var rows = doc.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<Row>().ToList();
+                var inserted = rows.Single(o => o.RowIndex.Value == 4).Elements<Cell>().ToList();
+                Assert.Equal("1+1", inserted.Single(o => o.CellReference == "B4").CellFormula.Text);
+                Assert.Equal(1u, inserted.Single(o => o.CellReference == "B4").StyleIndex.Value);
+                Assert.Equal("1+1", rows.Single(o => o.RowIndex.Value == 2).Elements<Cell>().First().CellFormula.Text);
+            }
+        }
+
+        [Fact]
+        public void RowsAndCellsAddedBeforeTheFirstAndSharedStringIndexes()
+        {
+            var sheet = new SheetData(new Row { RowIndex = 2 });
+            sheet.SafeAdd(new Row { RowIndex = 1 });
+            Assert.Equal(new uint[] { 1, 2 }, sheet.Elements<Row>().Select(o => o.RowIndex.Value));
+            var row = new Row(new Cell { CellReference = "B1" });
+            row.SafeAdd(new Cell { CellReference = "A1" });
+            Assert.Equal(new[] { "A1", "B1" }, row.Elements<Cell>().Select(o => o.CellReference.Value));
+
+            using (var helper = new ExcelHelperCore(MakeWorkbook()))
+            {
+                Assert.Equal("0", helper.GetStringIdFromSharedStringTable("Name"));
+                Assert.Equal("3", helper.GetStringIdFromSharedStringTable("新"));
+            }
+        }
+
+        [Fact]
         public void AnEmptyTableOrNoNameSavesNothing()
         {
             var file = MakeWorkbook();
@@ -116,7 +170,8 @@ namespace Backend.Tests
         {
             var file = Path.Combine(Hosts.TempDir("code"), "a.txt");
             File.WriteAllText(file, "abc");
-            Assert.Equal("a9993e364706816aba3e25717850c26c9cd0d89d:97", ValidateCodeHelper.GetFileCode(file));
+            Assert.Equal("a9993e364706816aba3e25717850c26c9cd0d89d:294", ValidateCodeHelper.GetFileCode(file));
+            Assert.Equal("da39a3ee5e6b4b0d3255bfef95601890afd80709:0", ValidateCodeHelper.GetFileCode(new MemoryStream()));
             Assert.Equal("da23614e02469a0d7c7bd1bdab5c9c474b1904dc:195", ValidateCodeHelper.GetStringCode("ab"));
             Assert.Equal("", ValidateCodeHelper.GetStringCode(null));
             Assert.Equal("900150983cd24fb0d6963f7d28e17f72", ValidateCodeHelper.GetMd5StringCode("abc"));
@@ -159,6 +214,7 @@ namespace Backend.Tests
             Assert.Equal("4", map["x"]);
             Assert.Null(map["none"]);
             Assert.Empty(map.FindByKey(""));
+            Assert.Equal("", MapModel.LoadFromUrl("a=1&flag")["flag"]);
 
             var row = JsonHelper.FromJson<RowData>("{\"_id\":1,\"_a\":{\"_b\":2,\"c\":[{\"_d\":3}]},\"e\":5}");
             row.RecusionKey((d, k) =>
@@ -169,11 +225,28 @@ namespace Backend.Tests
             Assert.True(Newtonsoft.Json.Linq.JToken.DeepEquals(Newtonsoft.Json.Linq.JObject.Parse("{\"e\":5,\"id\":1,\"a\":{\"c\":[{\"d\":3}],\"b\":2}}"),
                 Newtonsoft.Json.Linq.JObject.Parse(JsonHelper.ToJson(row))), JsonHelper.ToJson(row));
 
+            var empties = JsonHelper.FromJson<RowData>("{\"a\": { \n }, \"b\": [ ], \"c\": 1}");
+            Assert.Empty((System.Collections.IDictionary)empties["a"]);
+            Assert.Empty((object[])empties["b"]);
+            Assert.Equal(1, empties["c"]);
+
             var dict = new StringDict("{a\\:b:1,c:2\\,3,bad}");
             Assert.Equal("1", dict["a:b"]);
             Assert.Equal("2,3", dict["c"]);
             Assert.Equal(2, dict.Count);
             Assert.Equal("a\\:b:1,c:2\\,3", dict.ToString());
+
+            // an empty map written as <A /> is stepped over, so the member after it is read too
+            var xml = new System.Xml.Serialization.XmlSerializer(typeof(Holder));
+            var text = new StringWriter();
+            xml.Serialize(text, new Holder { A = new StringDict(), B = "b" });
+            Assert.Equal("b", ((Holder)xml.Deserialize(new StringReader(text.ToString()))).B);
+        }
+
+        public class Holder
+        {
+            public StringDict A;
+            public string B;
         }
 
         [Fact]
@@ -192,6 +265,36 @@ namespace Backend.Tests
             Assert.False(((int?)null).HasValue());
             Assert.True(DateTime.Now.HasValue());
             Assert.False(DateTime.MinValue.HasValue());
+            Assert.Equal(7UL, ValueProc.As<ulong>("7"));
+            var table = ValueProc.TransferFromDict(new System.Collections.Hashtable { { "a", 1 } }, new System.Collections.Hashtable());
+            Assert.Equal(1, table["a"]);
+        }
+
+        public class Counter
+        {
+            public int Count;
+            public event EventHandler Changed;
+            public bool HasHandlers { get { return Changed != null; } }
+        }
+
+        [Fact]
+        public void FieldsAndEventsWithoutTheAppHooks()
+        {
+            // as a caller without MyApp.Init has it: no field hook attached
+            var hook = typeof(ValueProc).GetField("OnSetFieldValue", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            var old = hook.GetValue(null);
+            hook.SetValue(null, null);
+            try
+            {
+                var counter = ValueProc.TransferFromDict(new System.Collections.Hashtable { { "Count", "3" } }, new Counter());
+                Assert.Equal(3, counter.Count);
+            }
+            finally { hook.SetValue(null, old); }
+
+            var withEvent = new Counter();
+            withEvent.Changed += (s, e) => { };
+            ValueProc.ClearAllEvent(withEvent, "Changed");
+            Assert.False(withEvent.HasHandlers);
         }
 
         public enum SexEnumForTest { Male = 1, Female = 2 }
@@ -224,6 +327,12 @@ namespace Backend.Tests
             Assert.Equal("", CVJianLi.Utils.StringExt.FilterString(null));
         }
 
+        public class Tagged
+        {
+            public System.Collections.Generic.List<string> Tags { get; set; }
+            public int A { get; set; }
+        }
+
         [Fact]
         public void IdxDocumentOfACv()
         {
@@ -231,8 +340,13 @@ namespace Backend.Tests
             {
                 Id = "j1", Name = "张三", HRIds = new[] { 3, 4 }, CheckCode = "secret", JianLiContentTXT = " 简历正文 ",
                 Educations = new System.Collections.Generic.List<MimeVio.Model.EducationInfo> { new MimeVio.Model.EducationInfo { EduSchoolName = "北大" } },
+                SelfJudge = "说 \"好\"\n#DREFIELD X=\"y\"",
             };
             var idx = cv.GetIDXString();
+            Assert.Contains("#DREFIELD SELFJUDGE=\"说 \\\"好\\\" #DREFIELD X=\\\"y\\\"\"", idx);
+            Assert.DoesNotContain("\n#DREFIELD X", idx);
+            Assert.Equal("#DREFIELD A=\"1\"" + Environment.NewLine,
+                CVJianLi.Utils.StringHelper.GetIDXString(new Tagged { Tags = new System.Collections.Generic.List<string> { "x" }, A = 1 }));
             Assert.Contains("#DREREFERENCE j1", idx);
             Assert.Contains("#DRETITLE 张三", idx);
             Assert.Contains("#DREFIELD NAME=\"张三\"", idx);

@@ -65,6 +65,7 @@ namespace Backend.Tests
                     Id = "j3", Name = "王五", NowCity = "天津", JianLiContentTXT = "王五",
                     JobExperiences = new List<JobExperience> { new JobExperience { CompanyName = "乙", JobCharge = "3000-5000" }, new JobExperience { CompanyName = "丙", JobCharge = "3千-5千" } },
                 },
+                new JobSeekerInfo { Id = "j4", Name = "无正文" },
             });
 
             Start(new CopyMongoHandler(Args()));
@@ -93,6 +94,7 @@ namespace Backend.Tests
             Assert.Equal(MasterDegreeEnum.Good, zs.Language.Single().Degree);
             Assert.Single(zs.Train);
             Assert.Single(zs.Practice);
+            Assert.Empty(new ResumeModel().Practice);
 
             var ls = resumes["李四"];
             Assert.Equal(0, ls.PersonInfo.LiveCityID);
@@ -205,6 +207,9 @@ namespace Backend.Tests
 
             RunRecvTsMovie(dir, new[] { "/DiskMinFreeSize", "100000000" }, () =>
             {
+                // the first segment has none before it to save: today's folder waits for the next one
+                File.WriteAllText(Path.Combine(dir, "x_0.ts"), "segment 0");
+                Thread.Sleep(500);
                 File.WriteAllText(Path.Combine(dir, "x_5.ts"), "segment 5");
                 Hosts.WaitFor(() => Records().Select(o => o["Index"].AsInt32).OrderBy(o => o).SequenceEqual(new[] { 4, 8 }), 20);
             });
@@ -240,6 +245,8 @@ namespace Backend.Tests
             var docs = db.GetCollection<MongoDB.Bson.BsonDocument>("TestModel").Find(new MongoDB.Bson.BsonDocument()).ToListInline();
             Assert.Equal(new[] { 1, 2, 3 }, docs.Select(o => o["_id"].AsInt32));
             Assert.Equal("a", docs[0]["names"][0].AsString);
+            Assert.Equal("other", CVJianLi.Utils.MongoDBHelper.GetMongoDB("mongodb://127.0.0.1:27217", "other").DatabaseNamespace.DatabaseName);
+            Assert.Equal("ptr", CVJianLi.Utils.MongoDBHelper.GetMongoDB().DatabaseNamespace.DatabaseName);
         }
 
         [Fact]

@@ -37,11 +37,14 @@ namespace Backend.Tests
         {
             var got = new BlockingCollection<FileUploadedModel>();
             var errors = new BlockingCollection<Tuple<FileUploadedModel, Exception>>();
+            // sent while no receiver listens: the queue keeps it for the receiver that registers
+            ActiveMq.FileUploaded.Send(Model("before"));
             Assert.True(ActiveMq.RegisteFileUploaded(o =>
             {
                 if (o.Msg == "bad") throw new InvalidOperationException("cannot");
                 got.Add(o);
             }, (o, e) => errors.Add(Tuple.Create(o, e))));
+            Assert.Equal("before", Take(got).Msg);
 
             ActiveMq.FileUploaded.Send(Model("good"));
             var model = Take(got);

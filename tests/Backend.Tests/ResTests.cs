@@ -34,7 +34,7 @@ namespace Backend.Tests
         public void EnumTextsComeFromTheResources()
         {
             Assert.Equal("男", SexEnum.Male.GetRes());
-            Assert.Equal("DbEnt.ValidateStatusEnum.EmailActive", ValidateStatusEnum.EmailActive.GetRes());
+            Assert.Equal("EmailActive", ValidateStatusEnum.EmailActive.GetRes());
             Assert.Equal("EmailActive", typeof(ValidateStatusEnum).GetRes(1));
             Assert.Equal("", ((SexEnum)0).GetRes());
             Assert.Equal("男", typeof(SexEnum).GetRes(1));

@@ -63,6 +63,22 @@ namespace Backend.Tests
                 return 0;
             });
 
+            // a login sets the user; the session keeps it for the later calls, and keeps it across a
+            // round trip through out-of-process session state
+            DbTests.Sql("DELETE FROM P_Corporation");
+            DbTests.Insert(dbr.Corporation, new { Id = 2, Name = "甲公司" });
+            With(Request(null), () =>
+            {
+                me.SetEnvoy(new Envoy { UserID = 7, CorpID = 2, LoginType = LoginTypeEnum.Corp });
+                Assert.Equal(7, me.UserID);
+                var stream = new MemoryStream();
+                new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(stream, me.GetEnvoy());
+                stream.Position = 0;
+                var back = (Envoy)new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(stream);
+                Assert.Equal("甲公司", back.GetCorpEntityInfo().Name);
+                return 0;
+            });
+
             var anonymous = Request(null);
             With(anonymous, () =>
             {

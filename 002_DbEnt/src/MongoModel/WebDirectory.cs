@@ -31,6 +31,7 @@ namespace DbEnt.MongoModel
 
                 return CreateName<T>(fileBases, name);
             }
+            index = 0;
             return name;
         }
 
@@ -118,12 +119,12 @@ namespace DbEnt.MongoModel
         public void ReNameDirectory(WebDirectory webDirectory, string name)
         {
 
-            webDirectory.Name = CreateName(this.SubDirectories, name);
+            webDirectory.Name = CreateName(this.SubDirectories.Where(o => o != webDirectory).ToList(), name);
         }
 
         public void ReNameFile(WebFile file, string fileName)
         {
-            file.Name = CreateName(this.Files, fileName);
+            file.Name = CreateName(this.Files.Where(o => o != file).ToList(), fileName);
         }
 
 

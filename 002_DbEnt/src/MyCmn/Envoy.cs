@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 using System.Web;
 using DbEnt;
 
@@ -13,6 +14,20 @@ namespace MyCmn
         #region 构造函数
 
         public Envoy()
+        {
+            InitCorpEntityInfo();
+        }
+
+        /// <summary>
+        /// 从Session状态中反序列化时不执行构造函数，需重新创建延迟加载
+        /// </summary>
+        [OnDeserialized]
+        void OnDeserialized(StreamingContext context)
+        {
+            InitCorpEntityInfo();
+        }
+
+        void InitCorpEntityInfo()
         {
             CorpEntityInfo = new Lazy<CorporationRule.Entity>(() =>
             {

@@ -29,7 +29,7 @@ namespace System
                 string ResKey = typeName + "." + e;
                 string Res = DbEnt.VTxtResRule.GetRes(ResKey);
                 if (!Res.HasValue()) return e;
-                if (ResKey == Res) return Res;
+                if (ResKey == Res) return e;
                 return Res;
             }).ToArray());
         }
