@@ -12,7 +12,7 @@ namespace CVJianLi.Utils
     /// </summary>
     public class MQHelper
     {
-        private static readonly string productURL = ConfigurationManager.AppSettings["CVSendMSG"];
+        private static readonly string brokerUrl = ConfigurationManager.AppSettings["CVSendMSG"];
 
         /// <summary>
         /// 发送消息到MQ
@@ -23,7 +23,7 @@ namespace CVJianLi.Utils
         {
             try
             {
-                var connectionFactory = new ConnectionFactory(productURL);
+                var connectionFactory = new ConnectionFactory(brokerUrl);
                 using (var connection = connectionFactory.CreateConnection())
                 using (var session = connection.CreateSession())
                 {

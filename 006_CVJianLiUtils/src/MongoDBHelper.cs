@@ -8,23 +8,23 @@ namespace CVJianLi.Utils
         /// <summary>
         /// 数据库连接初始化
         /// </summary>
-        private static IMongoDatabase _dbName;
+        private static IMongoDatabase _database;
         private static string _dbPath;
 
         public static IMongoDatabase GetMongoDB(string mongodbPath="", string mongodbName="")
         {
             mongodbPath = string.IsNullOrEmpty(mongodbPath) ? ConfigurationManager.AppSettings["MongodbPath"] : mongodbPath;
             mongodbName = string.IsNullOrEmpty(mongodbName) ? ConfigurationManager.AppSettings["MongoDBName"] : mongodbName;
-            if (_dbName == null || _dbPath != mongodbPath || _dbName.DatabaseNamespace.DatabaseName != mongodbName)
+            if (_database == null || _dbPath != mongodbPath || _database.DatabaseNamespace.DatabaseName != mongodbName)
             {
-                var connection=new MongoClient(mongodbPath);
-                if (connection != null)
+                var client=new MongoClient(mongodbPath);
+                if (client != null)
 
-                    _dbName = connection.GetDatabase(mongodbName);
+                    _database = client.GetDatabase(mongodbName);
                 _dbPath = mongodbPath;
             }
 
-            return _dbName;
+            return _database;
         }
     }
 }

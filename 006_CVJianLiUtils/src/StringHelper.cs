@@ -116,7 +116,6 @@ namespace CVJianLi.Utils
                 foreach (var item in properties)
                 {
                     var propertyName = item.Name;
-                    var propertyTypeName = item.PropertyType.Name;
 
                     var propertyValue = item.GetValue(objInfo, null);
 

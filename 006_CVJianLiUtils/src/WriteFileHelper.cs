@@ -21,14 +21,14 @@ namespace CVJianLi.Utils
                         File.Create(path).Close();
 
                     using (FileStream fs = new FileStream(path, FileMode.Append, FileAccess.Write))
-                    using (StreamWriter m_streamWriter = new StreamWriter(fs, Encoding.UTF8))
+                    using (StreamWriter streamWriter = new StreamWriter(fs, Encoding.UTF8))
                     {
                         //开始写入
-                        m_streamWriter.Write(objInfo.ToString());
+                        streamWriter.Write(objInfo.ToString());
                         //清空缓冲区
-                        m_streamWriter.Close();
+                        streamWriter.Close();
                         //关闭流
-                        m_streamWriter.Dispose();
+                        streamWriter.Dispose();
                         fs.Close();
                         fs.Dispose();
                     }
