@@ -3,7 +3,7 @@
  * in both directions. The static constructor fills the shared dictionary once, before any static
  * member is first used, and nothing in this class changes it afterwards. GetNameById is a direct
  * key lookup. FindIdByName cuts a free-text place name into pieces and tries them from the last
- * piece to the first. Each piece is passed to _findItem, which checks every table name for a
+ * piece to the first. Each piece is passed to FindItem, which checks every table name for a
  * substring match, walking backwards through the dictionary's enumeration order. The first
  * positive code found wins, and 0 means nothing matched.
  */
@@ -37,30 +37,30 @@ namespace ExecApp
             // from the pieces. 区 and 县 are not separators and stay attached. Input 河北省石家庄市
             // therefore gives the pieces 河北 and 石家庄. No piece can contain 市, so a piece like 朝阳
             // matches 朝阳区, 朝阳市 and 朝阳县 alike.
-            String[] nar = MyCmn.MyString.MySplit(Name, '-', ' ', '\t', '－', '省', '市', '(', ')', '{', '}', '[', ']', ':', '.');
+            String[] pieces = MyCmn.MyString.MySplit(Name, '-', ' ', '\t', '－', '省', '市', '(', ')', '{', '}', '[', ']', ':', '.');
             // Keeps the result of the most recent attempt. After a loop with no match, or when
             // there are no pieces at all, it still holds 0.
-            int mm = 0;
+            int code = 0;
             // Tries the pieces from last to first, so later pieces take priority. For example,
             // 河北省石家庄市xyz gives the pieces 河北, 石家庄 and xyz. xyz matches nothing, so 石家庄 is tried
             // next and gives 130100. 河北 is never reached.
-            for (int ii = nar.Length - 1; ii >= 0; ii--)
+            for (int i = pieces.Length - 1; i >= 0; i--)
             {
-                String twg = nar[ii];
+                String piece = pieces[i];
                 // Each piece is matched on its own. The pieces are not checked for consistency
                 // with each other, so a district piece can match a district under a different city
                 // than the one named earlier in the input.
-                mm = _findItem(twg);
+                code = FindItem(piece);
                 // Only codes greater than 0 stop the search. The root entry with key 0 (中国) also
                 // comes back as 0, so a piece that only matches 中国 counts the same as a piece that
                 // matches nothing.
-                if (mm > 0)
+                if (code > 0)
                 {
-                    return mm;
+                    return code;
                 }
             }
             // Reached only when every piece failed, so this always returns 0 here.
-            return mm;
+            return code;
         }
 
 
@@ -71,7 +71,7 @@ namespace ExecApp
         /// overlap. Example: 桥西 occurs at 130104, 130503 and 130703, and 130703 is returned.
         /// Returns 0 when nothing contains the piece.
         /// </summary>
-        static int _findItem(String Name)
+        static int FindItem(String Name)
         {
             // Pieces that HasValue rejects, such as those left empty by neighbouring separators,
             // are turned down before the scan. This matters because an empty search string would
@@ -82,11 +82,11 @@ namespace ExecApp
             // follows whatever order ElementAt produces. For a table that has only had entries
             // added, that is the order in which they were written. Reordering the constructor's
             // assignments can therefore change which duplicate name is found first.
-            for (int ii = self.Count - 1; ii >= 0; ii--)
+            for (int i = self.Count - 1; i >= 0; i--)
             {
                 // Uses the position-based ElementAt extension because Dictionary has no index by
-                // position. Each call walks the entries again to reach position ii.
-                KeyValuePair<int, string> kvp = self.ElementAt<KeyValuePair<int, string>>(ii);
+                // position. Each call walks the entries again to reach position i.
+                KeyValuePair<int, string> kvp = self.ElementAt(i);
                 // Contains is an ordinal, case-sensitive substring test. A short piece can hit a
                 // long name. For example, searching 城区 skips the exact 城区 entries under 140202 and
                 // stops at 320507 相城区. That entry is enumerated later and also contains 城区, so
@@ -118,7 +118,7 @@ namespace ExecApp
 
         /// <summary>
         /// Runs once, before the first use of any static member, and builds the whole table. Keys
-        /// are written in ascending order. The backward scan in _findItem depends on this written
+        /// are written in ascending order. The backward scan in FindItem depends on this written
         /// order to choose among duplicate names, so new entries should be placed to keep that
         /// precedence as intended.
         /// </summary>
@@ -1201,7 +1201,7 @@ namespace ExecApp
             self[321283] = "泰兴市";
             // Last entry, and the highest key in the table. GetNameById returns "" for any greater
             // code, and FindIdByName can never produce one. Being last, this entry is the first
-            // one _findItem tests. Any piece contained in 宿迁市, such as 宿迁, returns 321300 straight
+            // one FindItem tests. Any piece contained in 宿迁市, such as 宿迁, returns 321300 straight
             // away.
             self[321300] = "宿迁市";
 

@@ -47,13 +47,7 @@ namespace ExecApp
                 }
             }
 
-            private static CopyMongoHandler handler;
-
-            public static CopyMongoHandler Handler
-            {
-                get { return handler; }
-                set { handler = value; }
-            }
+            public static CopyMongoHandler Handler { get; set; }
         }
         #endregion Mongo定义
 
@@ -95,8 +89,8 @@ namespace ExecApp
             ThreadPool.SetMinThreads(64, 16);
 
             // The total is fixed here, so documents added during the run are not part of it.
-            var Count = mor_old.resume_test.CountAsync().GetAwaiter().GetResult();
-            Log.To("Info", "总共：" + Count);
+            var count = mor_old.resume_test.CountAsync().GetAwaiter().GetResult();
+            Log.To("Info", "总共：" + count);
             var prevInsertCount = 0;
             ///显示计数
             new Action(() =>
@@ -124,10 +118,7 @@ namespace ExecApp
                     var info = default(ResumeModel);
                     // A null item is treated like an empty queue, so the loop waits 50 ms and
                     // tries again.
-                    if (ReadData.TryDequeue(out info) && info != null)
-                    {
-                    }
-                    else
+                    if (!ReadData.TryDequeue(out info) || info == null)
                     {
                         Thread.Sleep(50);
                         continue;
@@ -189,7 +180,7 @@ namespace ExecApp
             #endregion 线程，从ReadData中取出数据入库
             while (true)
             {
-                if (GetCount >= Count)
+                if (GetCount >= count)
                 {
                     break;
                 }
@@ -200,7 +191,7 @@ namespace ExecApp
                     // read. For example, if reading fails after 1000 documents, the catch raises
                     // GetCount to 1001, so the next pass skips document 1001 and that document is
                     // never copied.
-                    var list = mor_old.resume_test.Find(queryLinq).Skip(GetCount).Sort(Builders<ResumeModel>.Sort.Ascending(o => o.Id)).ForEachAsync(info =>
+                    var readTask = mor_old.resume_test.Find(queryLinq).Skip(GetCount).Sort(Builders<ResumeModel>.Sort.Ascending(o => o.Id)).ForEachAsync(info =>
                                         {
                                             if (info == null)
                                             {
@@ -217,7 +208,7 @@ namespace ExecApp
                                         });
                     // Blocks until the cursor is exhausted, so without errors a single pass reads
                     // everything.
-                    list.Wait();
+                    readTask.Wait();
                 }
                 catch
                 {

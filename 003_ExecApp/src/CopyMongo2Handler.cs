@@ -9,11 +9,9 @@ namespace ExecApp
 {
 	public class CopyMongo2Handler:ICommandHandler
 	{
-		private string _path;
-		public string Path { get { return _path; } set { _path = value; } }
+		public string Path { get; set; }
 		public class mor_old
 		{
-			static CopyMongoHandler _handler;
 			public static IMongoCollection<ResumeModel> resume_test
 			{
 				get
@@ -21,7 +19,7 @@ namespace ExecApp
 					return mor.Get<ResumeModel>("resume_test");
 				}
 			}
-			public static CopyMongoHandler Handler { get { return _handler; } set { _handler = value; } }
+			public static CopyMongoHandler Handler { get; set; }
 		}
 		int procCount = 0, errCount=0;
 		public CopyMongo2Handler(CmdArgs arg)
@@ -29,8 +27,7 @@ namespace ExecApp
 			//  用arg填充字段的功能
 			arg.ToModel(this);
 		}
-		private int _getCount;
-		public int getCount { get { return _getCount; } set { _getCount = value; } }
+		public int getCount { get; set; }
 
 		volatile Queue<ResumeModel> ReadData = new Queue<ResumeModel>();
 		public string Do()
@@ -62,7 +59,7 @@ namespace ExecApp
 					try
 					{
 						mor_old.resume_test.Find(filter).Skip(getCount)
-							.ForEachAsync(new Action<ResumeModel>((info) => {
+							.ForEachAsync(info => {
 								if(info == null)
 								{
 									MyConsole.WriteLine("查到空实体", ConsoleColor.Yellow);
@@ -83,7 +80,7 @@ namespace ExecApp
 								}
 
 
-							})).GetAwaiter().GetResult();
+							}).GetAwaiter().GetResult();
 					}
 					catch 
 					{
@@ -98,7 +95,7 @@ namespace ExecApp
 			{
 				while(true)
 				{
-					List<ResumeModel> DataList = new List<ResumeModel>();
+					List<ResumeModel> dataList = new List<ResumeModel>();
 					try
 					{
 						lock(MyObject.GetLockObject("ReadData"))
@@ -108,11 +105,10 @@ namespace ExecApp
 								System.Threading.Monitor.Wait(MyObject.GetLockObject("ReadData"), 1000);
 								continue;
 							}
-							int n = Math.Min(ReadData.Count, 200);
-							for(int i = 0; i < n; i++)
+							int batchSize = Math.Min(ReadData.Count, 200);
+							for(int i = 0; i < batchSize; i++)
 							{
-								ResumeModel dataInfo = null;
-								dataInfo = ReadData.Dequeue();
+								var dataInfo = ReadData.Dequeue();
 								if(dataInfo == null)
 								{
 									if(ReadData.Count > 0)
@@ -120,16 +116,16 @@ namespace ExecApp
 										MyConsole.Write("$", ConsoleColor.Green);
 									}
 								}
-								else { DataList.Add(dataInfo); }
+								else { dataList.Add(dataInfo); }
 
 							}
 						}
 					}
 					catch(Exception ex) { Console.WriteLine(ex.Message); continue; }
-					if(!DataList.Any()) { } else
+					if(dataList.Any())
 					{
-						MyConsole.Write("(" + DataList.Count + ")", ConsoleColor.Green);
-						ToMongo(DataList);
+						MyConsole.Write("(" + dataList.Count + ")", ConsoleColor.Green);
+						ToMongo(dataList);
 					}
 				}
 			}).BeginInvoke(null, null);

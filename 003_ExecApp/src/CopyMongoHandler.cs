@@ -38,16 +38,16 @@ namespace ExecApp
 
         public CopyMongoHandler(CmdArgs arg)
         {
-            arg.ToModel<CopyMongoHandler>(this);
+            arg.ToModel(this);
         }
 
         public string Do()
         {
-            Log.To("Info", "从 jianli 到 ptr 库，开始！", "", "", new decimal(0));
+            Log.To("Info", "从 jianli 到 ptr 库，开始！");
             System.Threading.ThreadPool.SetMaxThreads(128, 32);
             System.Threading.ThreadPool.SetMinThreads(64, 16);
             long count = mor_Helper.CountAsync(mor_old.jianli).GetAwaiter().GetResult();
-            Log.To("Info", "总共：" + count, "", "", new decimal(0));
+            Log.To("Info", "总共：" + count);
 
 
             int prevProcCount = 0;
@@ -77,7 +77,7 @@ namespace ExecApp
                         if (getCount >= count) break;
                         try
                         {
-                            mor_old.jianli.Find(filter).Skip((int)getCount).ForEachAsync(info =>
+                            mor_old.jianli.Find(filter).Skip(getCount).ForEachAsync(info =>
                             {
                                 if (info == null)
                                 {
@@ -95,7 +95,7 @@ namespace ExecApp
                         }
                         catch
                         {
-                            Log.To("Error", "读取时跳过了一条数据：" + getCount, "", "", new decimal(0));
+                            Log.To("Error", "读取时跳过了一条数据：" + getCount);
                             getCount++;
                             Thread.Sleep(1000);
                         }
@@ -118,11 +118,10 @@ namespace ExecApp
                                 Monitor.Wait(MyObject.GetLockObject("ConvertedData"), 100);
                                 continue;
                             }
-                            int num = Math.Min(ConvertedData.Count, 1000);
-                            for (int i = 0; i < num; i++)
+                            int batchSize = Math.Min(ConvertedData.Count, 1000);
+                            for (int i = 0; i < batchSize; i++)
                             {
-                                ResumeModel o = null;
-                                o = ConvertedData.Dequeue();
+                                var o = ConvertedData.Dequeue();
                                 if (o == null)
                                 {
                                     if (ConvertedData.Count > 0) MyConsole.Write("$", ConsoleColor.Green);
@@ -177,10 +176,6 @@ namespace ExecApp
             }
         }
 
-        void NM()
-        {
-        }
-
         private void ToMongo(List<ResumeModel> resumes)
         {
             if (resumes.Any() == false) return;
@@ -194,8 +189,8 @@ namespace ExecApp
                 errCount += resumes.Count;
                 try
                 {
-                    Log.To("Data", resumes.Select(o => o.Id.AsString("")).Join(","), "", "", new decimal(0));
-                    Log.To("Error", resumes.Select(o => o.Id.AsString("")).Join(",") + "," + e.Message + "\n" + e.StackTrace, "", "", new decimal(0));
+                    Log.To("Data", resumes.Select(o => o.Id.AsString("")).Join(","));
+                    Log.To("Error", resumes.Select(o => o.Id.AsString("")).Join(",") + "," + e.Message + "\n" + e.StackTrace);
                 }
                 catch (Exception e2) { MyCmn.MyConsole.WriteLine(e.Message, ConsoleColor.Red); MyCmn.MyConsole.Debugger(e2.Message); }
             }
@@ -462,7 +457,7 @@ namespace ExecApp
             int ed = 0;
             foreach (var item in ret.Education)
             {
-                ed = item.Education.AsInt(0) > ed.AsInt(0) ? item.Education.AsInt(0) : ed;
+                ed = item.Education.AsInt(0) > ed ? item.Education.AsInt(0) : ed;
             }
             ret.PersonInfo.Education = ed.ToEnum<EducationEnum>();
         }
@@ -473,15 +468,15 @@ namespace ExecApp
             {
                 ret.Intention = new ResumeBaseModel.IntentionModel();
             }
-            var Intention = ret.Intention;
-            Intention.SelfEvaluation = o.SelfJudge;
-            Intention.ExpectWorkCityID = CityModel.FindIdByName(o.HopeCity);
-            Intention.ExpectWorkCityName = o.HopeCity;
-            Intention.IndustryName = o.HopeIndustry;
-            Intention.PositionName = o.HopeCareer;
-            Intention.ExpectSalary = o.HopeMoney.AsString("").TakeOutInt(0) * (o.HopeMoney.AsString("").Contains("万") ? 10000 : 1);
-            Intention.ArriveAt = o.SeekerStartFrom.AsDateTime();
-            Intention.WorkTimeType = o.HopeJobAttr == "全职" ? WorkTimeTypeEnum.FullTime : o.HopeJobAttr == "兼职" ? WorkTimeTypeEnum.FullTime : o.HopeJobAttr == "实习" ? WorkTimeTypeEnum.FullTime : WorkTimeTypeEnum.FullTime;//全职，兼职，实习
+            var intention = ret.Intention;
+            intention.SelfEvaluation = o.SelfJudge;
+            intention.ExpectWorkCityID = CityModel.FindIdByName(o.HopeCity);
+            intention.ExpectWorkCityName = o.HopeCity;
+            intention.IndustryName = o.HopeIndustry;
+            intention.PositionName = o.HopeCareer;
+            intention.ExpectSalary = o.HopeMoney.AsString("").TakeOutInt(0) * (o.HopeMoney.AsString("").Contains("万") ? 10000 : 1);
+            intention.ArriveAt = o.SeekerStartFrom.AsDateTime();
+            intention.WorkTimeType = o.HopeJobAttr == "全职" ? WorkTimeTypeEnum.FullTime : o.HopeJobAttr == "兼职" ? WorkTimeTypeEnum.FullTime : o.HopeJobAttr == "实习" ? WorkTimeTypeEnum.FullTime : WorkTimeTypeEnum.FullTime;//全职，兼职，实习
         }
 
         private void SetPersonInfo(ResumeModel ret, JobSeekerInfo o)
@@ -491,27 +486,27 @@ namespace ExecApp
                 ret.PersonInfo = new ResumeBaseModel.PersonInfoModel();
             }
 
-            var PersonInfo = ret.PersonInfo;
-            PersonInfo.Name = o.Name;
-            PersonInfo.Sex = o.Gender == "男" ? SexEnum.Male : SexEnum.Female;
-            PersonInfo.BirthDay = o.BirthYMD.AsDateTime();
-            PersonInfo.Mobile = o.Phone;
-            PersonInfo.Email = o.Email;
+            var personInfo = ret.PersonInfo;
+            personInfo.Name = o.Name;
+            personInfo.Sex = o.Gender == "男" ? SexEnum.Male : SexEnum.Female;
+            personInfo.BirthDay = o.BirthYMD.AsDateTime();
+            personInfo.Mobile = o.Phone;
+            personInfo.Email = o.Email;
             if (o.WorkPeriod.HasValue)
-                PersonInfo.StartWorkAt = DateTime.Today.AddYears(-o.WorkPeriod.Value);
-            PersonInfo.LiveCityID = CityModel.FindIdByName(o.NowCity);
-            PersonInfo.LiveCityName = o.NowCity;
-            PersonInfo.JobWantedStatus = o.JobStatus == "正在寻找" ? JobWantedStatusEnum.Seeking : o.JobStatus == "观望" ? JobWantedStatusEnum.Look : JobWantedStatusEnum.NoWill;
-            PersonInfo.NativePlace = CityModel.FindIdByName(o.HuKou);
-            PersonInfo.SourceNativePlace = o.NativePlace;
-            PersonInfo.Ethnic = o.National;
-            PersonInfo.IdentityName = "身份证";
-            PersonInfo.IdentityCode = o.IdentityCode;
-            PersonInfo.Height = o.SeekerHeight.TakeOutInt();
-            PersonInfo.MaritalStatus = o.MaritalStatus == "已婚" ? MaritalStatusEnum.Married : o.MaritalStatus == "未婚" ? MaritalStatusEnum.Unmarried : MaritalStatusEnum.Secret;
-            PersonInfo.PoliticalStatus = o.PoliticsStauts == "中共党员" ? PoliticalStatusEnum.PartyMember : o.PoliticsStauts == "团员" ? PoliticalStatusEnum.LeagueMember : o.PoliticsStauts == "民主派人士" ? PoliticalStatusEnum.DemocraticParties : o.PoliticsStauts == "无党派人士" ? PoliticalStatusEnum.Independent : o.PoliticsStauts == "群众" ? PoliticalStatusEnum.Mass : PoliticalStatusEnum.Other;
-            PersonInfo.LiveAddress = o.Address;
-            PersonInfo.ZipCode = o.ZipCode;
+                personInfo.StartWorkAt = DateTime.Today.AddYears(-o.WorkPeriod.Value);
+            personInfo.LiveCityID = CityModel.FindIdByName(o.NowCity);
+            personInfo.LiveCityName = o.NowCity;
+            personInfo.JobWantedStatus = o.JobStatus == "正在寻找" ? JobWantedStatusEnum.Seeking : o.JobStatus == "观望" ? JobWantedStatusEnum.Look : JobWantedStatusEnum.NoWill;
+            personInfo.NativePlace = CityModel.FindIdByName(o.HuKou);
+            personInfo.SourceNativePlace = o.NativePlace;
+            personInfo.Ethnic = o.National;
+            personInfo.IdentityName = "身份证";
+            personInfo.IdentityCode = o.IdentityCode;
+            personInfo.Height = o.SeekerHeight.TakeOutInt();
+            personInfo.MaritalStatus = o.MaritalStatus == "已婚" ? MaritalStatusEnum.Married : o.MaritalStatus == "未婚" ? MaritalStatusEnum.Unmarried : MaritalStatusEnum.Secret;
+            personInfo.PoliticalStatus = o.PoliticsStauts == "中共党员" ? PoliticalStatusEnum.PartyMember : o.PoliticsStauts == "团员" ? PoliticalStatusEnum.LeagueMember : o.PoliticsStauts == "民主派人士" ? PoliticalStatusEnum.DemocraticParties : o.PoliticsStauts == "无党派人士" ? PoliticalStatusEnum.Independent : o.PoliticsStauts == "群众" ? PoliticalStatusEnum.Mass : PoliticalStatusEnum.Other;
+            personInfo.LiveAddress = o.Address;
+            personInfo.ZipCode = o.ZipCode;
         }
     }
 }

@@ -35,11 +35,11 @@ namespace ExecApp
 
         int Count = 0;
         int ErrCount = 0;
-        bool IsComplte = false;
+        bool IsComplete = false;
 
         public string Do()
         {
-            IsComplte = false;
+            IsComplete = false;
             // Group 1 captures everything after the colon up to the closing brace of a {"$date":
             // ...} object, so the whole wrapper can be swapped for its inner value.
             reg = new Regex(@"\{[ \t]*""\$date""[ \t]*:[ \t]*([^}]+)[ \t]*\}", RegexOptions.Compiled);
@@ -47,12 +47,12 @@ namespace ExecApp
             Action actForTitle = () =>
             {
                 var last = 0;
-                while (!IsComplte)
+                while (!IsComplete)
                 {
                     Thread.Sleep(1000);
                     // Speed is the rise in Count over the last second; the 00,000,000 format pads
                     // each figure to eight digits with group separators.
-                    Console.Title = "共完成:" + Count.ToString("00,000,000") + ",错误数：" + ErrCount.ToString("00,000,000") + ",速度：" + (Count - last).AsInt().ToString("00,000,000");
+                    Console.Title = "共完成:" + Count.ToString("00,000,000") + ",错误数：" + ErrCount.ToString("00,000,000") + ",速度：" + (Count - last).ToString("00,000,000");
                     last = Count;
                 }
             };
@@ -85,7 +85,7 @@ namespace ExecApp
                         // The date rewrite must work on raw text before deserialization, while key
                         // renaming needs the parsed row.
                         normalJson = ProcJson(normalJson);
-                        row = (RowData)JsonHelper.FromJson<RowData>(normalJson);
+                        row = JsonHelper.FromJson<RowData>(normalJson);
                         ProcJson(row);
                     }
                     catch(Exception exp)
@@ -131,7 +131,7 @@ namespace ExecApp
                     }
                 }
             }
-            IsComplte = true;
+            IsComplete = true;
             return "完成";
         }
 

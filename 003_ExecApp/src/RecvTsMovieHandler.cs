@@ -67,12 +67,12 @@ namespace ExecApp
         {
             MyConsole.Write(e.Name, ConsoleColor.Yellow);
             var fileNameWithoutExt = e.Name.MySplit('.').First();
-            var prev = fileNameWithoutExt.MySplit('_');
+            var nameParts = fileNameWithoutExt.MySplit('_');
             // The file that gets copied is the one numbered one below the file just created. For
             // example, "cam_15.ts" gives the prefix "cam", curIndex 14 and newFileName
             // "cam_14.ts".
-            var curIndex = prev.Last().AsInt(0) - 1;
-            var newFileName = prev.Take(prev.Length - 1).Join("_") + "_" + curIndex + "." + e.Name.MySplit('.').Last();
+            var curIndex = nameParts.Last().AsInt(0) - 1;
+            var newFileName = nameParts.Take(nameParts.Length - 1).Join("_") + "_" + curIndex + "." + e.Name.MySplit('.').Last();
             // The save root is a sibling of the watched folder with "_Save" appended, for example
             // D:\hls becomes D:\hls_Save.
             var targetPathRoot = new FileInfo(e.FullPath).Directory.FullName + "_Save";
