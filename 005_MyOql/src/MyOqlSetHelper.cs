@@ -35,12 +35,12 @@ namespace MyOql
                 }
             }).ToList();
 
-            List<CommonTreeDict> Children = roots.Select((o) =>
+            List<CommonTreeDict> children = roots.Select((o) =>
             {
                 var t = ToCommonTree(data, IdKey, PidKey, ValueProc.AsString(o[IdKey], ""));
                 return dbo.TransferFromDict(o, () => t);
             }).ToList();
-            return new CommonTreeDict() { Children = Children };
+            return new CommonTreeDict() { Children = children };
         }
 
         /// <summary>

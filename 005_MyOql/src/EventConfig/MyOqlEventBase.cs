@@ -36,15 +36,10 @@ namespace MyOql.EventConfig
         /// </summary>
         public abstract PowerJson GetPowerJson();
 
-        private IDbr p;
         /// <summary>
         /// 获取或设置读写操作方式：直连、工具库
         /// </summary>
-        public override IDbr Idbr
-        {
-            get { return this.p; }
-            protected set { this.p = value; }
-        }
+        public override IDbr Idbr { get; protected set; }
 
         /// <summary>
         /// 构造Dbo对象方法
@@ -62,19 +57,19 @@ namespace MyOql.EventConfig
         private void RegisteMyOqlEvent()
         {
             //创建时
-            this.Creating += new Func<ActionClipBase, bool>(dbo_Creating);
+            this.Creating += dbo_Creating;
             //批量插入前
-            this.BulkInserting += new Func<ActionClipBase, bool>(dbo_BulkInserting);
+            this.BulkInserting += dbo_BulkInserting;
             //查询之前
-            this.Reading += new Func<ActionClipBase, bool>(dbo_Reading);
+            this.Reading += dbo_Reading;
             //修改之前
-            this.Updating += new Func<ActionClipBase, bool>(dbo_Updating);
+            this.Updating += dbo_Updating;
             //删除之前
-            this.Deleting += new Func<ActionClipBase, bool>(dbo_Deleting);
+            this.Deleting += dbo_Deleting;
             //删除之后
-            this.Deleted += new Action<ActionClipBase>(this.MyOqlEvent_Deleted);
+            this.Deleted += this.MyOqlEvent_Deleted;
             //已经生成Sql
-            this.GenerateSqled += new Action<DatabaseDefine, ActionClipBase>(dbo_GenerateSqled);
+            this.GenerateSqled += dbo_GenerateSqled;
         }
 
         private void MyOqlEvent_Deleted(ActionClipBase Context)
@@ -145,17 +140,17 @@ namespace MyOql.EventConfig
             {
                 return true;
             }
-            bool b2 = Context.Rules.All((o) =>
+            bool noPowerCheck = Context.Rules.All((o) =>
             {
-                MyOqlActionEnum poewr = new MyContextClip(Context, o).GetUsePower();
-                if (poewr.Contains(MyOqlActionEnum.Read) || poewr.Contains(MyOqlActionEnum.IdPower))
+                MyOqlActionEnum power = new MyContextClip(Context, o).GetUsePower();
+                if (power.Contains(MyOqlActionEnum.Read) || power.Contains(MyOqlActionEnum.IdPower))
                 {
                     return false;
                 }
                 return true;
             });
                                       
-            if (b2)
+            if (noPowerCheck)
             {
                 return true;
             }
@@ -212,7 +207,7 @@ namespace MyOql.EventConfig
                     SelectClip st = new SelectClip();
                     st.CurrentRule = Context.CurrentRule.Clone() as RuleBase;
                     st.DbWhere = Context.DbWhere.Clone() as WhereClip;
-                    DataTable dt = dbo.SkipPower<SelectClip>(st).ToDataTable();
+                    DataTable dt = dbo.SkipPower(st).ToDataTable();
                     Context.UserData = dt;
                 }
             }
@@ -268,16 +263,16 @@ namespace MyOql.EventConfig
             {
                 return true;
             }
-            bool b2 = Context.Rules.All((o) =>
+            bool noPowerCheck = Context.Rules.All((o) =>
             {
-                MyOqlActionEnum poewr = new MyContextClip(Context, o).GetUsePower();
-                if (poewr.Contains(MyOqlActionEnum.Read) || poewr.Contains(MyOqlActionEnum.IdPower) || poewr.Contains(MyOqlActionEnum.User_Defined))
+                MyOqlActionEnum power = new MyContextClip(Context, o).GetUsePower();
+                if (power.Contains(MyOqlActionEnum.Read) || power.Contains(MyOqlActionEnum.IdPower) || power.Contains(MyOqlActionEnum.User_Defined))
                 {
                     return false;
                 }
                 return true;
             });
-            if (b2)
+            if (noPowerCheck)
             {
                 return true;
             }
@@ -423,18 +418,18 @@ namespace MyOql.EventConfig
             {
                 return true;
             }
-            bool b2 = Context.Rules.All((o) =>
+            bool noPowerCheck = Context.Rules.All((o) =>
             {
-                MyOqlActionEnum poewr = new MyContextClip(Context, o).GetUsePower();
-                if (poewr.Contains(MyOqlActionEnum.Update) ||
-                    poewr.Contains(MyOqlActionEnum.IdPower) ||
-                    poewr.Contains(MyOqlActionEnum.Read))
+                MyOqlActionEnum power = new MyContextClip(Context, o).GetUsePower();
+                if (power.Contains(MyOqlActionEnum.Update) ||
+                    power.Contains(MyOqlActionEnum.IdPower) ||
+                    power.Contains(MyOqlActionEnum.Read))
                 {
                     return false;
                 }
                 return true;
             });
-            if (b2)
+            if (noPowerCheck)
             {
                 return true;
             }
@@ -518,10 +513,10 @@ namespace MyOql.EventConfig
                         this.LogTo(MyOqlActionEnum.Insert, ActionClip, MyCmn.InfoTypeEnum.INFO, () =>
                         {
                             int count = 0;
-                            var backend = ActionClip as BulkCopyClip;
-                            if (backend != null)
+                            var bulkCopy = ActionClip as BulkCopyClip;
+                            if (bulkCopy != null)
                             {
-                                count = backend.Table.Rows.Count;
+                                count = bulkCopy.Table.Rows.Count;
                             }
                             return "使用 SqlBulkCopy 对表 " + ActionClip.CurrentRule.GetFullName() + " 进行批量插入，共：" + count + " 条";
                         });
