@@ -55,7 +55,7 @@ namespace MyCmn
 
 			// Each step in the enum's integer value counts as a factor of 1024; for example, 2048
 			// converted to a unit one step higher becomes 2.
-			if ((int)NewUnit > (int)this.Unit)
+			if (NewUnit > this.Unit)
 			{
 				ret.Value = this.Value /
 					Math.Pow(1024, ValueProc.AsInt(NewUnit, 0, false) - ValueProc.AsInt(this.Unit, 0, false));

@@ -99,8 +99,7 @@ namespace MyCmn
 
 		public void ReadXml(XmlReader reader)
 		{
-			var
-			xmlSerializer = new XmlSerializer(typeof(TValue));
+			var xmlSerializer = new XmlSerializer(typeof(TValue));
 
 			// An empty element is stepped over and, like nothing left to read, leaves the map unchanged.
 			var isEmpty = reader.IsEmptyElement;
@@ -134,8 +133,7 @@ namespace MyCmn
 
 		public void WriteXml(XmlWriter writer)
 		{
-			var
-			xmlSerializer = new XmlSerializer(typeof(TValue));
+			var xmlSerializer = new XmlSerializer(typeof(TValue));
 
 			// Only item elements are written; the caller supplies the wrapping element.
 			foreach (var key in Keys)

@@ -47,8 +47,8 @@ namespace MyCmn
         }
         public static int GetRandom(int MinValue, int MaxValue)
         {
-            var seek = new System.Random((int)((System.DateTime.Now.Ticks + GetRuntimeId()) % 2147483647L));
-            return seek.Next(MinValue, MaxValue);
+            var random = new System.Random((int)((System.DateTime.Now.Ticks + GetRuntimeId()) % int.MaxValue));
+            return random.Next(MinValue, MaxValue);
         }
         /// <summary>
         /// GetRandom

@@ -11,16 +11,11 @@ namespace MyCmn
     /// </summary>
     public class TreeChildPropertyNameAttribute : Attribute
     {
-        string _Name;
         public TreeChildPropertyNameAttribute(string Name)
         {
             this.Name = Name;
         }
-        public string Name
-        {
-            get { return _Name; }
-            set { _Name = value; }
-        }
+        public string Name { get; set; }
     }
   
 }

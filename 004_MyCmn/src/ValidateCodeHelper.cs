@@ -69,7 +69,7 @@ namespace MyCmn
             // this is 97 + 98 = 195, so the result ends in ":195".
             foreach (char c in Value)
             {
-                strVerifyCode += (UInt32)c;
+                strVerifyCode += c;
             }
             return ValueCode + ":" + strVerifyCode;
         }
