@@ -8,180 +8,118 @@ using System.Diagnostics;
 using System.IO;
 using File = System.IO.File;
 using Debug = System.Diagnostics.Debug;
-using Apache.NMS.ActiveMQ;
-using Apache.NMS.ActiveMQ.Commands;
 using System.Timers;
+
 namespace DbEnt
 {
-    public class File2ResolveMq : IActiveMq
+    public class ActiveMq
     {
-        static String ConnString;
-        static ConnectionFactory _Factory { get; set; }
-        public static ConnectionFactory Factory
+        static public FileUploadedMq FileUploaded = new FileUploadedMq();
+        static public FileResolvedMq FileResolved = new FileResolvedMq();
+        static public FileFastDfsSavedMq FileFastDfsSaved = new FileFastDfsSavedMq();
+        static public File2ResolveMq File2Resolve = new File2ResolveMq();
+
+        public static Boolean RegisteFileUploaded(Action<FileUploadedModel> msgRecv, Action<FileUploadedModel, Exception> ErrorFunc = null)
         {
-            get { return _Factory; }
-            private set { _Factory = value; }
+            return RegisteMq(MqTypeEnum.FileUpload, o =>
+            {
+                if (msgRecv == null)
+                {
+                    return;
+                }
+                msgRecv(o.FromJson<FileUploadedModel>());
+            }, (a, b) => {
+                if (ErrorFunc == null) { return; }
+                ErrorFunc(a.FromJson<FileUploadedModel>(), b);
+            });
+        }
+        public static Boolean RegisteFileResolved(Action<FileUploadedModel> msgRecv, Action<FileUploadedModel, Exception> ErrorFunc = null)
+        {
+            return RegisteMq(MqTypeEnum.FileResolved, o =>
+            {
+                if (msgRecv == null)
+                {
+                    return;
+                }
+                msgRecv(o.FromJson<FileUploadedModel>());
+            }, (a, b) => {
+                if (ErrorFunc == null) { return; }
+                ErrorFunc(a.FromJson<FileUploadedModel>(), b);
+            });
         }
 
-        public void Send(FileUploadedModel Msg)
+
+        public static Boolean RegisteFileFastDfsSaved(Action<FileUploadedModel> msgRecv, Action<FileUploadedModel, Exception> ErrorFunc = null)
         {
+            return RegisteMq(MqTypeEnum.FileFastDfsSaved, o =>
+            {
+                if (msgRecv == null)
+                {
+                    return;
+                }
+                msgRecv(o.FromJson<FileUploadedModel>());
+            }, (a, b) => {
+                if (ErrorFunc == null) { return; }
+                ErrorFunc(a.FromJson<FileUploadedModel>(), b);
+            });
+        }
+        static Boolean RegisteMq(MqTypeEnum Name, Action<String> msgRecv, Action<String, Exception> ErrorFunc)
+        {
+            if (msgRecv == null)
+            {
+                return false;
+            }
+
+            var QueueName = Name.ToString();
+            IConnection connection = null;
+
             try
             {
-                using (IConnection _conn = Factory.CreateConnection())
-                {
-                    using (ISession _session = _conn.CreateSession())
-                    {
+                ConnectionFactory factory = FileResolvedMq.Factory;
 
-                        var producer = _session.CreateProducer(new ActiveMQQueue("File2ResolveMq"));
-                        var msg1 = producer.CreateTextMessage();
-                        msg1.Text = Msg.ToJson();
-                        producer.Send(msg1, MsgDeliveryMode.NonPersistent, MsgPriority.Normal, TimeSpan.MinValue);
+                connection = factory.CreateConnection();
+
+                connection.Start();
+                var ses = connection.CreateSession();
+                var consumer = ses.CreateConsumer(new ActiveMQQueue(QueueName));
+                consumer.Listener += (message) =>
+                {
+                    
+                    ITextMessage textMessage = message as ITextMessage;
+                    if (textMessage == null || !textMessage.Text.HasValue())
+                    {
+                        return;
                     }
-                }
+                    var texts = textMessage.Text;
+                    try
+                    {
+                        msgRecv(texts);
+                    }
+                    catch (Exception es)
+                    {
+                        Log.LogTo(InfoTypeEnum.Error, QueueName + ":在处理过程出现错误!" + connection.ClientId, texts.ToJson(), es.Message);
+                        if (ErrorFunc != null)
+                        {
+                            try
+                            {
+                                ErrorFunc(texts, es);
+                            }
+                            catch
+                            {
+
+                            }
+                        }
+                    }
+                };
+                return true;
             }
             catch (Exception es)
             {
-                Log.LogTo(InfoTypeEnum.Error, es.Message, "", "", 0);
+                Log.LogTo(InfoTypeEnum.Error, QueueName + ":" + es.Message);
+                if (connection != null) connection.Close();
             }
-        }
-        static File2ResolveMq()
-        {
-            ConnString = MyOql.dbo.GetDbConnString(MqTypeEnum.File2Resolve.ToString());
-            Factory = new ConnectionFactory(ConnString);
+            return false;
         }
 
-        public static event Action<FileUploadedModel> Recved;
-    }
-    public class FileFastDfsSavedMq:IActiveMq
-    {
-        static String ConnString;
-        static ConnectionFactory _Factory { get; set; }
-        public static ConnectionFactory Factory
-        {
-            get { return _Factory; }
-            private set { _Factory = value; }
-        }
-
-        public void Send(FileUploadedModel Msg)
-        {
-            try
-            {
-                using (IConnection _conn = Factory.CreateConnection())
-                {
-                    using (ISession _session = _conn.CreateSession())
-                    {
-
-                        var producer = _session.CreateProducer(new ActiveMQQueue("FileFastDfsSaved"));
-                        var msg1 = producer.CreateTextMessage();
-                        msg1.Text = Msg.ToJson();
-                        producer.Send(msg1, MsgDeliveryMode.NonPersistent, MsgPriority.Normal, TimeSpan.MinValue);
-                    }
-                }
-            }
-            catch (Exception es)
-            {
-                Log.LogTo(InfoTypeEnum.Error, es.Message, "", "", 0);
-            }
-        }
-        static FileFastDfsSavedMq()
-        {
-            ConnString = MyOql.dbo.GetDbConnString(MqTypeEnum.FileFastDfsSaved.ToString());
-            Factory = new ConnectionFactory(ConnString);
-        }
-
-        public static event Action<FileUploadedModel> Recved;
-    }
-    public class FileUploadedModel
-    {
-        public Int64 FileID { get; set; }
-        public Int32 UserID { get; set; }
-        public String Url { get; set; }
-        public String CheckCode { get; set; }
-        public String ResumeID { get; set; }
-        public String Msg { get; set; }
-        public FileExtendInfoModel ExtendData { get; set; }
-    }
-    public class FileExtendInfoModel
-    {
-        public ResumeSourceEnum Type { get; set; }
-        public Int32 TypeID { get; set; }
-    }
-    public class FileResolvedMq:IActiveMq
-    {
-        static String ConnString;
-        static ConnectionFactory _Factory { get; set; }
-        public static ConnectionFactory Factory
-        {
-            get { return _Factory; }
-            private set { _Factory = value; }
-        }
-        static FileResolvedMq()
-        {
-            ConnString = MyOql.dbo.GetDbConnString(MqTypeEnum.FileResolved.ToString());
-            Factory = new ConnectionFactory(ConnString);
-        }
-
-        public void Send(FileUploadedModel Msg)
-        {
-            using (IConnection _conn = Factory.CreateConnection())
-            {
-                using (ISession _session = _conn.CreateSession())
-                {
-
-                    var producer = _session.CreateProducer(new ActiveMQQueue("FileResolved"));
-                    var msg1 = producer.CreateTextMessage();
-                    msg1.Properties.SetString("filter", "FileResolved");
-                    msg1.Text = Msg.ToJson();
-
-
-
-                    producer.Send(msg1, MsgDeliveryMode.NonPersistent, MsgPriority.Normal, TimeSpan.MinValue);
-                }
-            }
-        }
-
-    }
-    public class FileUploadedMq : IActiveMq
-    {
-        static String ConnString;
-        static ConnectionFactory _Factory { get; set; }
-        public static ConnectionFactory Factory
-        {
-            get { return _Factory; }
-            private set { _Factory = value; }
-        }
-
-        public void Send(FileUploadedModel Msg)
-        {
-            try
-            {
-                using (IConnection _conn = Factory.CreateConnection())
-                {
-                    using (ISession _session = _conn.CreateSession())
-                    {
-
-                        var producer = _session.CreateProducer(new ActiveMQQueue(MqTypeEnum.FileUpload.ToString()));
-                        var msg1 = producer.CreateTextMessage();
-                        msg1.Properties.SetString("filter", "FileUploaded");
-                        msg1.Text = Msg.ToJson();
-
-
-
-                        producer.Send(msg1, MsgDeliveryMode.NonPersistent, MsgPriority.Normal, TimeSpan.MinValue);
-                    }
-                }
-            }
-            catch (Exception es)
-            {
-                Log.LogTo(InfoTypeEnum.Error, es.Message, "", "", 0);
-            }
-        }
-        static FileUploadedMq()
-        {
-            ConnString = MyOql.dbo.GetDbConnString(MqTypeEnum.FileUpload.ToString());
-            Factory = new ConnectionFactory(ConnString);
-        }
-
-        public static event Action<FileUploadedModel> Recved;
     }
 }

@@ -30,8 +30,7 @@ public static class mor
             if (!cur.ProviderName.Is("mongo")) continue;
             dbs.Add(cur.Name, GetMongoDb(cur.ConnectionString));
         }
-        DbEnt.MongoConfigSect sect = (DbEnt.MongoConfigSect)ConfigurationManager.GetSection("Mongo");
-        Sect = sect;
+        Sect = (DbEnt.MongoConfigSect)ConfigurationManager.GetSection("Mongo");
     }
     private static string GetDbName(string ConnectionString)
     {
@@ -75,10 +74,8 @@ public static class mor
     }
     public static IMongoCollection<T> Get<T>(string name = null)
     {
-        var type = typeof(T).FullName;
         if (!String.IsNullOrEmpty(name))
         {
-            var key = name + "-" + type;
             return GetCollection<T>(name);
         }
         else
